@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PrefsConstants
+{
+	public const string DATA = "Data";
+	public const string CHAMP_SAVED = "IsChampSaved";
+	public const string LAST_PLAYED_NATION = "LastPlayedNation";
+	public const string CHALLENGE_UNLOCKED = "ChallengeUnlocked";
+}

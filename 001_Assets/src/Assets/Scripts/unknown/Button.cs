@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Button : MonoBehaviour {
+
+	public MonoBehaviour control;
+	public string methodToCall;
+	
+	void OnTouchDown (){
+		control.Invoke(methodToCall, 0);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UrbanEnvElement : VariableEnvElement
+{
+	public Renderer fenceRenderer;
+
+    protected override void EnvChange (bool forKeeper)
+    {
+        fenceRenderer.enabled = !forKeeper;
+    }
+}
