@@ -232,6 +232,7 @@ public class AchievementsController : MonoBehaviour {
 		temp.description.text = achievement.Description;
 		temp.isUnlocked = achievement.IsUnlocked = true;
 		SaveAchievements();
+		temp.StartInScene();
 	}
 
 	public static bool UnlockAchievement(TypeOfAchievement type, string achievementName)

@@ -103,7 +103,7 @@ public class GameControllerChallenge : GameControllerBase
 		cams.EnableChallengeCam();
 
 
-		if(levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsAndTime)
+		if(levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsLimitMode)
 		{
 			shields = levelController.ShieldsInLevel(); // Shields in current level
 			balls = levelController.BallsInLevel(); // Balls in current level
@@ -237,7 +237,7 @@ public class GameControllerChallenge : GameControllerBase
                 ui.menuBar.SetActive(false);
             }
 		}
-        else if (levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsAndTime)
+        else if (levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsLimitMode)
 		{
             ui.ShowTrophy(-1);
 			
@@ -327,7 +327,7 @@ public class GameControllerChallenge : GameControllerBase
     
 	public override void BallHit(GameTrigger.Type type)
 	{
-		if(type == GameTrigger.Type.Keeper || type == GameTrigger.Type.BallOut || wasNotActive == true)
+		if(type == GameTrigger.Type.Keeper || type == GameTrigger.Type.Miss || wasNotActive == true)
 		{
 			Invoke("BallReset", 1f); // Reset ball after 1 second
 			
@@ -336,7 +336,7 @@ public class GameControllerChallenge : GameControllerBase
 		}
 		else if(type == GameTrigger.Type.Goal)
 		{
-            if ((levelController.currentLevelMode == LevelMode.BallsAndTimeMode) || (levelController.currentLevelMode == LevelMode.BallsAndTime))
+            if ((levelController.currentLevelMode == LevelMode.BallsAndTimeMode) || (levelController.currentLevelMode == LevelMode.BallsLimitMode))
             {
                 if(wasNotActive == false)
                 {
@@ -371,7 +371,7 @@ public class GameControllerChallenge : GameControllerBase
 
 		if(balls == 0)
 		{
-			if(levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsAndTime)
+			if(levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsLimitMode)
 			{
                 ball.Reset();
                 gateHit = false;
@@ -397,7 +397,7 @@ public class GameControllerChallenge : GameControllerBase
 
 		if(shields == 0)
 		{
-			if(levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsAndTime)
+			if(levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsLimitMode)
 			{
 				isReadyForSwipe = false; 
                 Debug.Log("isReadyForSwipe = false 04");
@@ -430,7 +430,7 @@ public class GameControllerChallenge : GameControllerBase
 		{
 			isReadyForSwipe = false;
             Debug.Log("isReadyForSwipe = false 05");
-            if(levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsAndTime)
+            if(levelController.currentLevelMode == LevelMode.BallsAndTimeMode || levelController.currentLevelMode == LevelMode.BallsLimitMode)
 			{
 				balls--;
 				ui.SetBallsLeft(balls);

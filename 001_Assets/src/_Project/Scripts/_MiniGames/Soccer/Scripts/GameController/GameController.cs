@@ -384,9 +384,12 @@ public class GameControllerPenalty : GameControllerBase {
 				if(matchInfo.round > 5) {
 					AchievementsController.UnlockAchievement (TypeOfAchievement.Penalty, "Hope smasher");
 				}
+				if(matchInfo.opponentGoals == 0) {
+					AchievementsController.UnlockAchievement (TypeOfAchievement.Penalty, "Piece of cake");
+				}
 			}
 			else {
-				AchievementsController.UnlockAchievement (TypeOfAchievement.Penalty, "It's judge fault!");
+				AchievementsController.UnlockAchievement (TypeOfAchievement.Penalty, "It's judge's fault!");
 			}
 	
 			cams.EnableMatchResultsCam();

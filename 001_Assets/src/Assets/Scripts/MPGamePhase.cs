@@ -1,0 +1,8 @@
+public enum MPGamePhase
+{
+	InvitationScreen,
+	Init,
+	Shooting,
+	MatchResults,
+	Finished
+}

@@ -1,0 +1,26 @@
+public enum MessageID
+{
+	ChallengeReceived,
+	ChallengeAccepted,
+	ChallengeRejected,
+	NationPicked,
+	NationAvailable,
+	NationUnavailable,
+	BetChallenge,
+	MatchStartRequest,
+	Paused,
+	Unpaused,
+	Ready,
+	CoinFlip,
+	GameState,
+	ShooterSwipe,
+	KeeperSwipe,
+	GateHit,
+	TurnResult,
+	Results,
+	Forfeit,
+	RefreshUniforms,
+	BallFinished,
+	BallHostReset,
+	BallMinionReset
+}

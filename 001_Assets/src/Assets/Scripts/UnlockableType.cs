@@ -1,0 +1,4 @@
+public static class UnlockableType
+{
+	public const int Team = 0;
+}

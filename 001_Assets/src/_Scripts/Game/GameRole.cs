@@ -1,0 +1,5 @@
+public enum GameRole
+{
+	Shooter,
+	Keeper
+}

@@ -1,0 +1,6 @@
+public enum LevelMode
+{
+	BallsLimitMode,
+	OnlyTimeMode,
+	BallsAndTimeMode
+}

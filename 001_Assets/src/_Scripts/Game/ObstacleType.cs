@@ -1,0 +1,9 @@
+public enum ObstacleType
+{
+	BigShield,
+	MediumShield,
+	SmallShield,
+	TinyShield,
+	Box,
+	Can
+}

@@ -1,0 +1,9 @@
+public static class ShooterCamera
+{
+	public enum Animation
+	{
+		Idle = 0,
+		MoveAfterShot = 1,
+		Shoot = 2
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+public static class Program
+{
+	public static void Main()
+	{
+		new CommandRunner().RunAll(Console.In);
+	}
+}
