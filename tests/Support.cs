@@ -18,6 +18,9 @@ public class Game : IDisposable
 		Global.matchInfo = null;
 		Global.championship = null;
 		Global.hasAcceptedMultiplayer = false;
+		Global.isBetAccepted = false; Global.myBetValue = Global.opponentBetValue = 0;
+		AchievementsController.isUnlocking = false;
+		foreach (Achievement[] group in new[] { AchievementsController.penalty, AchievementsController.challenge, AchievementsController.other }) foreach (Achievement a in group) a.IsUnlocked = false;
 		Console.SetOut(log);
 		host = new CommandRunner();
 	}

@@ -41,6 +41,13 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in live.ToArray())
 			{
+				if (go.transform.parent == null)
+				{
+					DestroyNow(go);
+				}
+			}
+			foreach (GameObject go in live.ToArray())
+			{
 				Forget(go);
 			}
 			foreach (GameObject go in assets.ToArray())

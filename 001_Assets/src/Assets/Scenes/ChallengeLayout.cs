@@ -32,9 +32,9 @@ public static class ChallengeLayout
 		ui.ballsLeftText = PenaltyUILayout.Text("BallsLeft", root);
 		ui.ballsRightText = PenaltyUILayout.Text("BallsRight", root);
 
-		ui.trophy = PenaltyUILayout.Hidden(Layout.Quad("Trophy", root));
-		ui.trophyMats = new Material[] { StadiumLayout.Mat("TrophyCopper"), StadiumLayout.Mat("TrophySilver"), StadiumLayout.Mat("TrophyGold") };
 		ui.resultsPane = ResultPane(root, ui);
+		ui.trophy = PenaltyUILayout.Hidden(Layout.Quad("Trophy", ui.resultsPane.transform));
+		ui.trophyMats = new Material[] { StadiumLayout.Mat("TrophyCopper"), StadiumLayout.Mat("TrophySilver"), StadiumLayout.Mat("TrophyGold") };
 
 		ui.menuBar = Layout.Obj("MenuBar", root);
 		ui.backToMenu = Act("Main", ui.menuBar.transform, ui, "QuitToMainAction");

@@ -39,6 +39,7 @@ public class BetsController : MonoBehaviour {
 
 	private void ChallengeAccepted()
 	{
+		Global.isBetAccepted = true;
 		iTween.ScaleTo(betsChallenge, iTween.Hash("scale", Vector3.zero, "time", 0.5f, "easetype", iTween.EaseType.linear));
 		StartCoroutine(ShowBets());
 	}

@@ -49,6 +49,7 @@ public class NationPickPane : MMPane
 		base.Show (nextAction, previousAction, cancelAction);
 		Global.myBetValue = 0;
 		Global.opponentBetValue = 0;
+		Global.isBetAccepted = false;
 		control.selectedNation = -1;
 		nationName.text = string.Empty;
 		nationPages.PaintForCurrentPage ();

@@ -588,6 +588,8 @@ public class MMControl : MonoBehaviour
 	
 	void ChallengeReceived(string challengeString)
 	{
+		challengeNameMesh.text = challengeString;
+		challengePopup.SetActive(true);
 	}
 	
 	

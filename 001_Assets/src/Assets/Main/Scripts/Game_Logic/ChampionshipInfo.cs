@@ -342,7 +342,7 @@ public class ChampionshipInfo {
 					for (int i = 0; i < 2; i++) {
 						final[i] = nations[i + 12];
 					}
-					champWinner = eliminated && playerLadderPos == 0 ? final[1] : final[0];
+					champWinner = final[eliminated ? 1 - playerLadderPos : playerLadderPos];
 					break;
 			}
 			currentPlayerScore = PlayerPrefs.GetInt("CurrentScorePlayer");

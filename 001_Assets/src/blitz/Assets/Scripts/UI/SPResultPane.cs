@@ -47,6 +47,7 @@ public class SPResultPane : MonoBehaviour
 		goalsOpponent.gameObject.SetActive(false);
 		goalsOpponentLabel.SetActive(false);
 		result.gameObject.SetActive(false);
+		coinsAward.gameObject.SetActive(false);
 
 		MPPlayAgain.SetActive (false);
 		playAgain.SetActive (true);

@@ -305,6 +305,8 @@ public class SPUIControl : MonoBehaviour
             else
             {
                 Global.matchInfo.challengeNum++;
+                minutes = 1;
+                seconds = 0;
                 control.RestartMatch();
             }
         }
