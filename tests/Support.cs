@@ -18,9 +18,15 @@ public class Game : IDisposable
 		Global.matchInfo = null;
 		Global.championship = null;
 		Global.hasAcceptedMultiplayer = false;
-		Global.isBetAccepted = false; Global.myBetValue = Global.opponentBetValue = 0;
+		Global.isBetAccepted = false;
+		Global.myBetValue = 0;
+		Global.opponentBetValue = 0;
 		AchievementsController.isUnlocking = false;
-		foreach (Achievement[] group in new[] { AchievementsController.penalty, AchievementsController.challenge, AchievementsController.other }) foreach (Achievement a in group) a.IsUnlocked = false;
+		foreach (Achievement[] group in new[] { AchievementsController.penalty, AchievementsController.challenge, AchievementsController.other })
+		{
+			foreach (Achievement achievement in group)
+				achievement.IsUnlocked = false;
+		}
 		Console.SetOut(log);
 		host = new CommandRunner();
 	}
