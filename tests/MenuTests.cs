@@ -9,11 +9,6 @@ public class MenuTests
 	const string Pick4 = "tap Menu/NationPickPane/Pages/Nation4";
 	const string Quit = "tap UIPenalty(Clone)/Menu/Quit";
 
-	static bool Active(string path)
-	{
-		return Engine.FindPath(path).activeInHierarchy;
-	}
-
 	static float Volume(string path)
 	{
 		return Engine.FindPath(path).GetComponent<AudioSource>().volume;
@@ -49,17 +44,17 @@ public class MenuTests
 		using (Game game = new Game())
 		{
 			game.Run("wait 2", Cheat, "tap Menu/MainPane/MultiButton", "wait 2", "tap Menu/MPArenaPane/PlayButton", "wait 2", "tap Menu/MPModePickPane/TimeAttackButton", "wait 1");
-			Assert.True(Active("Menu/ConnectionUnavailableOverlay"));
+			Assert.True(Game.Active("Menu/ConnectionUnavailableOverlay"));
 			game.Run("tap Menu/ConnectionUnavailableOverlay/OkButton", "tap Menu/MPModePickPane/BackButton", "wait 2", "msg Menu ChallengeReceived Rival");
 			Assert.Contains("ChallengePopup\n  ChallengeName \"Rival\"", game.Run("dump Menu/ChallengePopup"));
 			game.Run("tap Menu/ChallengePopup/RejectButton");
-			Assert.False(Active("Menu/ChallengePopup"));
-			Assert.False(Active("Menu/ConnectionUnavailableOverlay"));
+			Assert.False(Game.Active("Menu/ChallengePopup"));
+			Assert.False(Game.Active("Menu/ConnectionUnavailableOverlay"));
 			game.Run("msg Menu ChallengeReceived Rival", "tap Menu/ChallengePopup/AcceptButton", "wait 4", "msg Menu GameState 0:1");
 			game.Run("tap Menu/NationPickPane/Pages/Nation3", "msg Menu NationAvailable 3", "msg Menu NationPicked 5.1", "tap Menu/NationPickPane/Pages/Nation5", "msg Menu NationUnavailable");
-			Assert.True(Active("Menu/AlreadyPickedOverlay"));
+			Assert.True(Game.Active("Menu/AlreadyPickedOverlay"));
 			game.Run("wait 1.5");
-			Assert.False(Active("Menu/AlreadyPickedOverlay"));
+			Assert.False(Game.Active("Menu/AlreadyPickedOverlay"));
 			Assert.Contains("[BETS] Show Challenge", game.Run("msg Menu BetChallenge 100", "wait 1"));
 			game.Run("tap Menu/NationPickPane/Bets/BetsChallenge/AcceptButton", "wait 2", "drag Menu/NationPickPane/Bets/Background/Slider 900 360");
 			Assert.Contains("MaxValue \"1000\"\n    CurrentValue \"61\"", game.Run("dump Menu/NationPickPane/Bets"));
@@ -93,7 +88,7 @@ public class MenuTests
 			Assert.Contains("Suit up! is unlocked: False", log);
 			Assert.DoesNotContain("Work it out", log);
 			game.Run("tap Menu/Windows/Achievements/BackButton", "tap Menu/Windows/Achievements/CloseButton");
-			Assert.False(Active("Menu/Windows/Achievements"));
+			Assert.False(Game.Active("Menu/Windows/Achievements"));
 		}
 	}
 
@@ -106,11 +101,11 @@ public class MenuTests
 			string log = game.Run("tap Menu/Windows/Options/VibrationsCheckbox", "tap Menu/Windows/Options/AutoAudioCheckbox", "drag Menu/Windows/Options/SoundSlider 320 360", "drag Menu/Windows/Options/MusicSlider 960 360");
 			Assert.Contains("[Options] Vibrations: False", log);
 			Assert.Contains("[Options] Auto audio: True", log);
-			Assert.False(Active("Menu/Windows/Options/VibrationsCheckbox/Tick"));
-			Assert.True(Active("Menu/Windows/Options/AutoAudioCheckbox/Tick"));
+			Assert.False(Game.Active("Menu/Windows/Options/VibrationsCheckbox/Tick"));
+			Assert.True(Game.Active("Menu/Windows/Options/AutoAudioCheckbox/Tick"));
 			Assert.Equal(0.75f, Volume("Menu/Audio/Bgm1"), 3);
 			game.Run("key escape");
-			Assert.False(Active("Menu/Windows/Options"));
+			Assert.False(Game.Active("Menu/Windows/Options"));
 			log = game.Run("prefs");
 			Assert.Contains("MusicVolume\t0.75", log);
 			Assert.Contains("SoundVolume\t0.25", log);
@@ -130,16 +125,16 @@ public class MenuTests
 			game.Run("wait 2", Single, Training, "wait 3", "tap Menu/NationPickPane/Arrows/PageUpButton", "wait 1", Pick4);
 			Assert.Contains("Type \"team\"\n  Price \"200\"\n  -YesNo", game.Run("dump Menu/Windows/Unlock"));
 			game.Run("tap Menu/Windows/Unlock/NotEnoughCurrency/OkButton");
-			Assert.False(Active("Menu/Windows/Unlock"));
+			Assert.False(Game.Active("Menu/Windows/Unlock"));
 			Assert.Contains("[Global] Currency: 2000", game.Run("tap Menu/NationPickPane/BackButton", "wait 3", Cheat, Cheat));
 			string log = game.Run(Single, Training, "wait 3", Pick4, "tap Menu/Windows/Unlock/YesNo/YesButton", "wait 1");
 			Assert.Contains("[Unlockables] UnlockedTeam16 for 200 coins", log);
-			Assert.False(Active("Menu/NationPickPane/Pages/Padlocks/Padlock4"));
+			Assert.False(Game.Active("Menu/NationPickPane/Pages/Padlocks/Padlock4"));
 			game.Run(Pick4, Pick4, "wait 4", "tap Menu/StadiumPickPane/Stadium1");
 			Assert.Contains("Type \"stadium\"\n  Price \"1000\"\n  YesNo", game.Run("dump Menu/Windows/Unlock"));
 			Assert.Contains("[Unlockables] UnlockedStadium1 for 1000 coins", game.Run("tap Menu/Windows/Unlock/YesNo/YesButton"));
 			game.Run("tap Menu/StadiumPickPane/Stadium2");
-			Assert.True(Active("Menu/Windows/Unlock/NotEnoughCurrency"));
+			Assert.True(Game.Active("Menu/Windows/Unlock/NotEnoughCurrency"));
 			game.Run("tap Menu/Windows/Unlock/NotEnoughCurrency/OkButton");
 			Assert.Contains("[Engine] Loaded scene Stadium02", game.Run("tap Menu/StadiumPickPane/Stadium1", "tap Menu/StadiumPickPane/Stadium1", "wait 2"));
 			log = game.Run("prefs");
@@ -156,22 +151,22 @@ public class MenuTests
 		using (Game game = new Game())
 		{
 			game.Run("wait 2", "tap Menu/MainPane/ShopButton");
-			Assert.True(Active("Menu/Windows/Shop"));
+			Assert.True(Game.Active("Menu/Windows/Shop"));
 			game.Run("tap Menu/Windows/Shop/CloseButton", Single, "tap Menu/MainPane/SingleSubmenu/ShopButton");
-			Assert.True(Active("Menu/Windows/Shop"));
+			Assert.True(Game.Active("Menu/Windows/Shop"));
 			game.Run("key escape", "tap Menu/MainPane/CornerButtons/CreditsButton", "wait 2");
-			Assert.False(Active("Menu/Windows/Shop"));
+			Assert.False(Game.Active("Menu/Windows/Shop"));
 			Transform roller = Engine.FindPath("Menu/Windows/Credits/Roller").transform;
 			Assert.InRange(roller.localPosition.y, 3f, 10f);
 			game.Run("tap Menu/Windows/Credits/CloseButton", "tap Menu/MainPane/CornerButtons/CreditsButton");
 			Assert.Equal(0f, roller.localPosition.y);
 			game.Run("tap Menu/Windows/Credits/CloseButton", "tap Menu/MainPane/LeaderboardButton", "tap Menu/MainPane/CornerButtons/TutorialButton", "tap Menu/Windows/TutorialPrompt/NoButton");
-			Assert.False(Active("Menu/Windows/TutorialPrompt"));
+			Assert.False(Game.Active("Menu/Windows/TutorialPrompt"));
 			Assert.Null(Global.matchInfo);
 			game.Run("key escape");
-			Assert.True(Active("Menu/Windows/QuitPrompt"));
+			Assert.True(Game.Active("Menu/Windows/QuitPrompt"));
 			Assert.DoesNotContain("Application.Quit", game.Run("tap Menu/Windows/QuitPrompt/NoButton"));
-			Assert.False(Active("Menu/Windows/QuitPrompt"));
+			Assert.False(Game.Active("Menu/Windows/QuitPrompt"));
 			Assert.Contains("[Engine] Application.Quit", game.Run("key escape", "tap Menu/Windows/QuitPrompt/YesButton"));
 			Assert.DoesNotContain("rror", game.Log);
 		}
@@ -185,19 +180,19 @@ public class MenuTests
 			string[] tutorial = { "tap Menu/MainPane/CornerButtons/TutorialButton", "tap Menu/Windows/TutorialPrompt/YesButton", "wait 2", "tap UIPenalty(Clone)/Pause", Quit, "wait 2" };
 			game.Run("wait 2");
 			Assert.Contains("[Rater] show_apprater_1: show", game.Run(tutorial));
-			Assert.True(Active("RaterObject/RaterWindow"));
-			Assert.False(Active("InstantVideo"));
+			Assert.True(Game.Active("RaterObject/RaterWindow"));
+			Assert.False(Game.Active("InstantVideo"));
 			Assert.Contains("[Rater] later", game.Run("tap RaterObject/RaterWindow/RateLaterButton"));
-			Assert.False(Active("RaterObject/RaterWindow"));
-			Assert.False(Active("RaterObject/ThanksWindow"));
+			Assert.False(Game.Active("RaterObject/RaterWindow"));
+			Assert.False(Game.Active("RaterObject/ThanksWindow"));
 			Assert.Contains("[Rater] show_apprater_1: show", game.Run(tutorial));
 			Assert.Contains("[Rater] rated high", game.Run("tap RaterObject/RaterWindow/RateHighButton"));
-			Assert.True(Active("RaterObject/ThanksWindow"));
-			Assert.True(Active("InstantVideo"));
+			Assert.True(Game.Active("RaterObject/ThanksWindow"));
+			Assert.True(Game.Active("InstantVideo"));
 			game.Run("tap RaterObject/ThanksWindow/CloseButton");
-			Assert.False(Active("RaterObject/ThanksWindow"));
+			Assert.False(Game.Active("RaterObject/ThanksWindow"));
 			Assert.Contains("[Rater] show_apprater_1: already rated", game.Run(tutorial));
-			Assert.False(Active("RaterObject/RaterWindow"));
+			Assert.False(Game.Active("RaterObject/RaterWindow"));
 			Assert.Contains("RaterRated\t1", game.Run("prefs"));
 		}
 	}

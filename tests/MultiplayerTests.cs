@@ -9,11 +9,6 @@ public class MultiplayerTests
 	const string UI = "UIPenalty(Clone)/";
 	const string Spot = "+0000+0100+1100+000+000+000";
 
-	static bool Active(string path)
-	{
-		return Engine.FindPath(path).activeInHierarchy;
-	}
-
 	static string[] NationPick(int mode)
 	{
 		return new[] { "wait 2", "msg Menu GameState " + mode + ":0", "msg Menu ChallengeAccepted x", "wait 3", "msg Menu NationAvailable 2", "msg Menu NationPicked 5.0" };
@@ -57,9 +52,9 @@ public class MultiplayerTests
 			string log = game.Run("tap " + Bets + "Background/OkButton", "wait 1.5");
 			Assert.Contains("[Engine] Loaded scene Stadium01", log);
 			Assert.Contains("[UI] Init PenaltyMP", log);
-			Assert.True(Active(UI + "WaitingForOpponent"));
+			Assert.True(Game.Active(UI + "WaitingForOpponent"));
 			Assert.Contains("[GC.MP] Opponent Loaded Level", game.Run(Loaded));
-			Assert.False(Active(UI + "WaitingForOpponent"));
+			Assert.False(Game.Active(UI + "WaitingForOpponent"));
 			log = Kickoff(game, 7);
 			Assert.Contains("[GC.MP] Minion received coinflip:7", log);
 			Assert.Contains("[GC] Starting Turn 0 | Round 0", log);
@@ -76,9 +71,9 @@ public class MultiplayerTests
 			Assert.Contains("Currency\t1065", log);
 			Assert.DoesNotContain("Forfeiting", game.Run("send _GameController OnApplicationPause true"));
 			game.Run(GC + "Forfeit");
-			Assert.True(Active("Stadium/ResultsModels(Clone)/OpponentLeft"));
-			Assert.False(Active(UI + "ResultsPane/PlayAgain"));
-			Assert.False(Active(UI + "OpponentForfeited"));
+			Assert.True(Game.Active("Stadium/ResultsModels(Clone)/OpponentLeft"));
+			Assert.False(Game.Active(UI + "ResultsPane/PlayAgain"));
+			Assert.False(Game.Active(UI + "OpponentForfeited"));
 		}
 	}
 
@@ -108,8 +103,8 @@ public class MultiplayerTests
 			Assert.Contains("GoalsOpponent \"1\"", log);
 			Assert.Contains("Currency\t15", log);
 			Assert.Contains("[GC.MP] Opponent forfeited", game.Run(GC + "Forfeit"));
-			Assert.True(Active("Stadium/ResultsModels(Clone)/OpponentLeft"));
-			Assert.False(Active("UIChallenge(Clone)/ResultsPane/BottomBar/MPPlayAgain"));
+			Assert.True(Game.Active("Stadium/ResultsModels(Clone)/OpponentLeft"));
+			Assert.False(Game.Active("UIChallenge(Clone)/ResultsPane/BottomBar/MPPlayAgain"));
 		}
 	}
 
@@ -143,22 +138,22 @@ public class MultiplayerTests
 		{
 			Start(game, 1);
 			Assert.DoesNotContain("rror", game.Run(ChallengeState(5, 1, 2, "0:30", "01"), GC + "BallFinished -1:Ball"));
-			Assert.False(Active("Ball"));
+			Assert.False(Game.Active("Ball"));
 			Assert.DoesNotContain("[Swipe]", game.Run("swipe 0 200 0.2"));
 			game.Run(ChallengeState(4, 9, 9, "0:20", "10"));
 			Assert.Contains("Score \"2\"\n  MinionScore \"1\"", game.Run("dump UIChallenge(Clone)/MPMatchStatus"));
 			string log = game.Run(ChallengeState(5, 6, 4, "0:09", "10"), "dump UIChallenge(Clone)/MPMatchStatus", "dump UIChallenge(Clone)/Timer", "swipe 0 200 0.2");
-			Assert.True(Active("Ball"));
+			Assert.True(Game.Active("Ball"));
 			Assert.Contains("Score \"4\"\n  MinionScore \"6\"", log);
 			Assert.Contains("Time \"0:09\"", log);
 			Assert.Contains("isReadyForSwipe = True", log);
 			Assert.Contains("Unknown message", game.Run(GC + "KeeperSwipe 1.2.3"));
 			Assert.Contains("[GC.MP] Forfeiting", game.Run("send _GameController OnApplicationPause true"));
-			Assert.True(Active("UIChallenge(Clone)/YouForfeited"));
+			Assert.True(Game.Active("UIChallenge(Clone)/YouForfeited"));
 			log = game.Run(GC + "Forfeit", "send _GameController OnApplicationPause true");
 			Assert.Contains("[ResultsModels] Won", log);
 			Assert.DoesNotContain("Forfeiting", log);
-			Assert.True(Active("UIChallenge(Clone)/ResultsPane"));
+			Assert.True(Game.Active("UIChallenge(Clone)/ResultsPane"));
 			Assert.Equal(0, Global.Currency);
 		}
 	}
@@ -171,14 +166,14 @@ public class MultiplayerTests
 			Start(game, 0);
 			Kickoff(game, 7);
 			game.Run("wait 1");
-			Assert.True(Active(UI + "Timeout"));
+			Assert.True(Game.Active(UI + "Timeout"));
 			Assert.DoesNotContain("Forfeiting", game.Run("send _GameController OnApplicationPause false"));
 			Assert.Contains("[GC.MP] Forfeiting", game.Run("send _GameController OnApplicationPause true"));
-			Assert.True(Active(UI + "YouForfeited"));
+			Assert.True(Game.Active(UI + "YouForfeited"));
 			game.Run(GC + "Forfeit");
-			Assert.True(Active(UI + "OpponentForfeited"));
-			Assert.False(Active(UI + "Timeout"));
-			Assert.False(Active("Stadium/ResultsModels(Clone)/OpponentLeft"));
+			Assert.True(Game.Active(UI + "OpponentForfeited"));
+			Assert.False(Game.Active(UI + "Timeout"));
+			Assert.False(Game.Active("Stadium/ResultsModels(Clone)/OpponentLeft"));
 			Assert.Contains("[Engine] Loaded scene Menu", game.Run("tap " + UI + "OpponentForfeited/Leave", "wait 0.1"));
 		}
 	}

@@ -31,6 +31,11 @@ public class Game : IDisposable
 		host = new CommandRunner();
 	}
 
+	public static bool Active(string path)
+	{
+		return Engine.FindPath(path).activeInHierarchy;
+	}
+
 	public string Log
 	{
 		get { return log.ToString(); }

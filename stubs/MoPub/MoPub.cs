@@ -135,7 +135,6 @@ namespace MoPubInternal
 	{
 		public MoPubMediationSetting(string adVendor)
 		{
-			Add("adVendor", adVendor);
 		}
 	}
 }

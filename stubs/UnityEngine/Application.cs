@@ -42,20 +42,18 @@ namespace UnityEngine
 
 		public static int height { get; set; } = 720;
 
-		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+		public static int sleepTimeout { get; set; }
 
 		internal static void Reset()
 		{
 			width = 1280;
 			height = 720;
-			sleepTimeout = SleepTimeout.SystemSetting;
 		}
 	}
 
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Handheld
@@ -66,11 +64,11 @@ namespace UnityEngine
 		}
 	}
 
-	public class AndroidJavaObject
+	public class AndroidJavaClass
 	{
-		protected readonly string className;
+		readonly string className;
 
-		public AndroidJavaObject(string className, params object[] args)
+		public AndroidJavaClass(string className)
 		{
 			this.className = className;
 		}
@@ -78,13 +76,6 @@ namespace UnityEngine
 		public void CallStatic(string methodName, params object[] args)
 		{
 			Debug.Log("[Engine] AndroidJava " + className + "." + methodName);
-		}
-	}
-
-	public class AndroidJavaClass : AndroidJavaObject
-	{
-		public AndroidJavaClass(string className) : base(className)
-		{
 		}
 	}
 }

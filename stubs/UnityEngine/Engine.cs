@@ -84,7 +84,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.now += Time.deltaTime;
-			Time.realNow += FrameTime;
 
 			List<MonoBehaviour> behaviours = LiveBehaviours();
 			foreach (MonoBehaviour b in behaviours)
@@ -313,7 +312,7 @@ namespace UnityEngine
 		{
 			if (path.Contains("/"))
 			{
-				string[] parts = path.TrimStart('/').Split('/');
+				string[] parts = path.Split('/');
 				foreach (GameObject root in Roots())
 				{
 					GameObject found = Walk(root, parts, 0, includeInactive);
@@ -464,10 +463,6 @@ namespace UnityEngine
 			}
 			else if (obj is Component component)
 			{
-				if (component is Transform)
-				{
-					return;
-				}
 				if (component is MonoBehaviour b)
 				{
 					if (b.onEnabled)
@@ -484,10 +479,6 @@ namespace UnityEngine
 				}
 				component.destroyed = true;
 				component.gameObject.components.Remove(component);
-			}
-			else
-			{
-				obj.destroyed = true;
 			}
 		}
 
@@ -587,10 +578,6 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				if (co.waitFor is not null && !co.waitFor.done)
-				{
-					continue;
-				}
 				if (co.resumeAt > Time.now + Epsilon)
 				{
 					continue;
@@ -604,35 +591,23 @@ namespace UnityEngine
 			co.lastFrame = frameCount;
 			co.resumeAt = 0;
 			co.waitFixed = false;
-			co.waitFor = null;
-			while (co.routines.Count > 0)
+			bool moved;
+			try
 			{
-				IEnumerator top = co.routines.Peek();
-				bool moved;
-				try
-				{
-					moved = top.MoveNext();
-				}
-				catch (Exception ex)
-				{
-					Messages.Report(ex, co.owner, co.methodName ?? top.GetType().Name);
-					break;
-				}
-				if (co.done)
-				{
-					return;
-				}
-				if (!moved)
-				{
-					co.routines.Pop();
-					continue;
-				}
-				object current = top.Current;
-				if (current is IEnumerator nested)
-				{
-					co.routines.Push(nested);
-					continue;
-				}
+				moved = co.routine.MoveNext();
+			}
+			catch (Exception ex)
+			{
+				Messages.Report(ex, co.owner, co.methodName ?? co.routine.GetType().Name);
+				moved = false;
+			}
+			if (co.done)
+			{
+				return;
+			}
+			if (moved)
+			{
+				object current = co.routine.Current;
 				if (current is WaitForSeconds wait)
 				{
 					co.resumeAt = Time.now + wait.seconds;
@@ -640,10 +615,6 @@ namespace UnityEngine
 				else if (current is WaitForFixedUpdate)
 				{
 					co.waitFixed = true;
-				}
-				else if (current is Coroutine other)
-				{
-					co.waitFor = other;
 				}
 				return;
 			}

@@ -5,18 +5,11 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
-		Return = 13,
-		Escape = 27,
-		Space = 32,
-		Menu = 319
+		Escape = 27
 	}
 
 	public static class Input
 	{
-		static bool buttonHeld;
 		static bool pendingHeld;
 		static bool pendingDown;
 		static bool pendingUp;
@@ -50,11 +43,6 @@ namespace UnityEngine
 			return button == 0 && buttonDown;
 		}
 
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && buttonHeld;
-		}
-
 		public static bool GetMouseButtonUp(int button)
 		{
 			return button == 0 && buttonUp;
@@ -69,7 +57,6 @@ namespace UnityEngine
 		{
 			buttonDown = pendingDown;
 			buttonUp = pendingUp;
-			buttonHeld = pendingHeld;
 			pendingDown = false;
 			pendingUp = false;
 			keysDown.Clear();
@@ -80,7 +67,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			mousePosition = Vector3.zero;
-			buttonHeld = pendingHeld = pendingDown = pendingUp = buttonDown = buttonUp = false;
+			pendingHeld = pendingDown = pendingUp = buttonDown = buttonUp = false;
 			pendingKeys.Clear();
 			keysDown.Clear();
 		}

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: MonoBehaviour (Invoke, coroutines) and the yield instructions
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -19,11 +18,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			Engine.AddInvoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.CancelInvokes(this, null);
 		}
 
 		public void CancelInvoke(string methodName)
@@ -61,18 +55,9 @@ namespace UnityEngine
 		{
 			Engine.StopCoroutines(this, methodName);
 		}
-
-		public void StopAllCoroutines()
-		{
-			Engine.StopCoroutines(this, null);
-		}
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 
@@ -82,39 +67,25 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
+	public sealed class WaitForFixedUpdate
 	{
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly string methodName;
-		internal readonly Stack<IEnumerator> routines = new Stack<IEnumerator>();
+		internal readonly IEnumerator routine;
 		internal bool done;
 		internal int lastFrame;
 		internal double resumeAt;
 		internal bool waitFixed;
-		internal Coroutine waitFor;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
 			this.owner = owner;
 			this.methodName = methodName;
-			routines.Push(routine);
-		}
-	}
-
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone
-		{
-			get { return true; }
-		}
-
-		public float progress
-		{
-			get { return 1f; }
+			this.routine = routine;
 		}
 	}
 }

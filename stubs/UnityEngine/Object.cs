@@ -50,11 +50,6 @@ namespace UnityEngine
 			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		}
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().FullName + ")";
-		}
-
 		public static void Destroy(Object obj)
 		{
 			Destroy(obj, 0f);
@@ -71,12 +66,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target as GameObject;
-			if (go is null)
-			{
-				go = ((Component)target).gameObject;
-			}
-			go.transform.root.gameObject.keptOnLoad = true;
+			((GameObject)target).transform.root.gameObject.keptOnLoad = true;
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -94,24 +84,14 @@ namespace UnityEngine
 			{
 				return Cloning.CloneTree(component.gameObject, component);
 			}
-			if (original is Material material)
-			{
-				return new Material(material);
-			}
-			Object copy = (Object)original.MemberwiseClone();
-			copy.name = original.name + "(Clone)";
-			return copy;
+			return new Material((Material)original);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject go ? go.transform : (copy as Component)?.transform;
-			if (t is not null)
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
+			GameObject copy = (GameObject)Instantiate(original);
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			return copy;
 		}
 	}

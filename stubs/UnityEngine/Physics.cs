@@ -3,17 +3,13 @@ namespace UnityEngine
 {
 	public enum ForceMode
 	{
-		Force = 0,
-		Impulse = 1,
-		VelocityChange = 2,
-		Acceleration = 5
+		VelocityChange = 2
 	}
 
 	public enum RigidbodyInterpolation
 	{
 		None = 0,
-		Interpolate = 1,
-		Extrapolate = 2
+		Interpolate = 1
 	}
 
 	public class Rigidbody : Component
@@ -28,16 +24,9 @@ namespace UnityEngine
 
 		public RigidbodyInterpolation interpolation { get; set; }
 
-		internal bool sleeping;
-
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			if (mode == ForceMode.Force || mode == ForceMode.Acceleration)
-			{
-				force = force * Time.fixedDeltaTime;
-			}
 			velocity += force;
-			sleeping = false;
 		}
 
 		public void AddForce(float x, float y, float z, ForceMode mode)
@@ -48,19 +37,16 @@ namespace UnityEngine
 		public void AddTorque(Vector3 torque)
 		{
 			angularVelocity += torque;
-			sleeping = false;
 		}
 
 		public void Sleep()
 		{
 			velocity = Vector3.zero;
 			angularVelocity = Vector3.zero;
-			sleeping = true;
 		}
 
 		public void WakeUp()
 		{
-			sleeping = false;
 		}
 	}
 
@@ -85,16 +71,6 @@ namespace UnityEngine
 		}
 
 		public Collider collider { get; }
-
-		public GameObject gameObject
-		{
-			get { return collider.gameObject; }
-		}
-
-		public Transform transform
-		{
-			get { return collider.transform; }
-		}
 	}
 
 	public struct LayerMask
@@ -102,9 +78,6 @@ namespace UnityEngine
 		static readonly System.Collections.Generic.Dictionary<string, int> layers = new System.Collections.Generic.Dictionary<string, int>
 		{
 			{ "Default", 0 },
-			{ "TransparentFX", 1 },
-			{ "Ignore Raycast", 2 },
-			{ "Water", 4 },
 			{ "UI", 5 },
 			{ "MenuModel", 8 },
 			{ "Keeper", 9 }
@@ -112,12 +85,7 @@ namespace UnityEngine
 
 		public static int NameToLayer(string layerName)
 		{
-			if (!layers.TryGetValue(layerName, out int layer))
-			{
-				layer = 10 + layers.Count - 7;
-				layers[layerName] = layer;
-			}
-			return layer;
+			return layers[layerName];
 		}
 	}
 }

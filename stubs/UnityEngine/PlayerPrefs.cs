@@ -62,11 +62,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		}
 
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
 		public static float GetFloat(string key, float defaultValue)
 		{
 			return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
@@ -98,11 +93,6 @@ namespace UnityEngine
 		{
 			Values[key] = value;
 			Save();
-		}
-
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
 		}
 
 		public static void DeleteKey(string key)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: rendering state (Renderer, Material, Texture, TextMesh, Camera, immediate-mode GUI); nothing is drawn
+// Stand-in for the Unity engine: rendering state (Renderer, Material, Texture2D, TextMesh, Camera, immediate-mode GUI); nothing is drawn
 using System;
 
 namespace UnityEngine
@@ -6,18 +6,15 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material shared;
-		Material[] sharedArray;
 		[NonSerialized] bool ownsMaterial;
 
 		public bool enabled { get; set; } = true;
 
 		public Material sharedMaterial
 		{
-			get { return shared; }
 			set
 			{
 				shared = value;
-				sharedArray = null;
 				ownsMaterial = false;
 			}
 		}
@@ -29,7 +26,6 @@ namespace UnityEngine
 				if (!ownsMaterial)
 				{
 					shared = shared is null ? new Material() : new Material(shared);
-					sharedArray = null;
 					ownsMaterial = true;
 				}
 				return shared;
@@ -37,17 +33,14 @@ namespace UnityEngine
 			set
 			{
 				shared = value;
-				sharedArray = null;
 				ownsMaterial = true;
 			}
 		}
 
 		public Material[] materials
 		{
-			get { return sharedArray is null ? new Material[] { material } : (Material[])sharedArray.Clone(); }
 			set
 			{
-				sharedArray = (Material[])value.Clone();
 				shared = value.Length > 0 ? value[0] : null;
 				ownsMaterial = true;
 			}
@@ -78,21 +71,13 @@ namespace UnityEngine
 
 		public Color color { get; set; } = Color.white;
 
-		public Texture mainTexture { get; set; }
+		public Texture2D mainTexture { get; set; }
 
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 	}
 
-	public class Texture : Object
+	public class Texture2D : Object
 	{
-	}
-
-	public class Texture2D : Texture
-	{
-		public Texture2D()
-		{
-		}
-
 		public Texture2D(string name)
 		{
 			this.name = name;
@@ -102,8 +87,6 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text { get; set; } = "";
-
-		public Color color { get; set; } = Color.white;
 	}
 
 	public class Camera : Behaviour
@@ -138,10 +121,6 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class GUILayoutOption
-	{
-	}
-
 	public static class GUI
 	{
 		public static bool Button(Rect position, string text)
@@ -152,12 +131,12 @@ namespace UnityEngine
 
 	public static class GUILayout
 	{
-		public static bool Button(string text, params GUILayoutOption[] options)
+		public static bool Button(string text)
 		{
 			return false;
 		}
 
-		public static void Box(string text, params GUILayoutOption[] options)
+		public static void Box(string text)
 		{
 		}
 
@@ -165,7 +144,7 @@ namespace UnityEngine
 		{
 		}
 
-		public static void BeginHorizontal(params GUILayoutOption[] options)
+		public static void BeginHorizontal()
 		{
 		}
 

@@ -34,9 +34,8 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static AsyncOperation UnloadUnusedAssets()
+		public static void UnloadUnusedAssets()
 		{
-			return new AsyncOperation();
 		}
 
 		internal static void Reset()

@@ -4,7 +4,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double now;
-		internal static double realNow;
 
 		public static float time
 		{
@@ -19,15 +18,9 @@ namespace UnityEngine
 
 		public static float timeScale { get; set; } = 1f;
 
-		public static float realtimeSinceStartup
-		{
-			get { return (float)realNow; }
-		}
-
 		internal static void Reset()
 		{
 			now = 0;
-			realNow = 0;
 			deltaTime = 0f;
 			unscaledDeltaTime = 0f;
 			fixedDeltaTime = 0.02f;

@@ -14,7 +14,6 @@ public class iTween : MonoBehaviour
 		easeInCubic,
 		easeOutCubic,
 		easeOutQuad,
-		easeOutCirc,
 		easeInBack,
 		easeOutBack,
 		easeInOutBack
@@ -23,8 +22,7 @@ public class iTween : MonoBehaviour
 	public enum LoopType
 	{
 		none,
-		loop,
-		pingPong
+		loop
 	}
 
 	enum Mode
@@ -52,7 +50,6 @@ public class iTween : MonoBehaviour
 	LoopType loopType;
 	bool started;
 	bool done;
-	bool reverse;
 	Vector3 from;
 	Vector3 to;
 	Vector3[] path;
@@ -160,10 +157,6 @@ public class iTween : MonoBehaviour
 		{
 			tween.loopType = (LoopType)tween.args["looptype"];
 		}
-		else if (tween.args["looptype"] is string)
-		{
-			tween.loopType = (LoopType)Enum.Parse(typeof(LoopType), (string)tween.args["looptype"], true);
-		}
 	}
 
 	static List<iTween> On(GameObject target)
@@ -247,10 +240,6 @@ public class iTween : MonoBehaviour
 			return;
 		}
 		elapsed = delay + (elapsed - delay) % time;
-		if (loopType == LoopType.pingPong)
-		{
-			reverse = !reverse;
-		}
 	}
 
 	void Begin()
@@ -335,9 +324,8 @@ public class iTween : MonoBehaviour
 		return ((to - from) % 360f + 540f) % 360f - 180f;
 	}
 
-	void Apply(float t)
+	void Apply(float p)
 	{
-		float p = reverse ? 1f - t : t;
 		switch (mode)
 		{
 			case Mode.MoveTo:
