@@ -10,8 +10,6 @@ public class CommandRunner
 {
 	const int DragFrames = 10;
 
-	bool quit;
-
 	public CommandRunner()
 	{
 		Engine.Reset();
@@ -23,7 +21,7 @@ public class CommandRunner
 	public void RunAll(TextReader input)
 	{
 		string line;
-		while (!quit && (line = input.ReadLine()) != null)
+		while ((line = input.ReadLine()) != null)
 		{
 			int hash = line.IndexOf('#');
 			if (hash >= 0)
@@ -85,9 +83,6 @@ public class CommandRunner
 			break;
 		case "prefs":
 			Prefs();
-			break;
-		case "quit":
-			quit = true;
 			break;
 		default:
 			Console.WriteLine("[Host] unknown command " + a[0]);

@@ -151,7 +151,7 @@ public class MatchRulesTests
 			Assert.True(c.eliminated);
 			Assert.NotSame(c.playerNation, c.groupWinner);
 			Global.championship = null;
-			new CommandRunner();
+			game.Restart();
 			string log = game.Run("wait 2", "tap Menu/MainPane/SingleButton", "wait 1", "tap Menu/MainPane/SingleSubmenu/ChampionshipButton", "wait 2", "prefs");
 			Assert.Contains("Switch request to: ChampEliminated", log);
 			Assert.Contains("i\tIsChampSaved\t0", log);
@@ -165,7 +165,7 @@ public class MatchRulesTests
 		{
 			PlayerPrefs.SetString("PenaltyAchievements", "1:0:0:0:0:0:0:0:");
 			PlayerPrefs.Save();
-			new CommandRunner();
+			game.Restart();
 			game.Run("wait 2", "tap Menu/MainPane/CornerButtons/TutorialButton", "wait 1", "tap Menu/Windows/TutorialPrompt/YesButton", "wait 2");
 			string log = Shot(game, Stopped) + Shot(game, Gate);
 			Assert.Equal(2, MatchTests.Count(log, "[ShotResult] TryAgain (shooter)"));

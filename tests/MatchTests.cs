@@ -122,7 +122,7 @@ public class MatchTests
 
 			Global.championship = null;
 			Global.matchInfo = null;
-			new CommandRunner();
+			game.Restart();
 			log = game.Run("wait 2", "tap Menu/MainPane/SingleButton", "wait 1", "tap Menu/MainPane/SingleSubmenu/ChampionshipButton", "wait 2",
 				"tap Menu/ChampLoadPane/Prompt/LoadButton", "wait 3");
 			Assert.Contains("[Global] Championship loaded as ukraine, phase Quarter", log);
@@ -154,7 +154,7 @@ public class MatchTests
 			Assert.Equal(12, Count(log, "    Sign"));
 			PlayerPrefs.SetInt("UnlockedTrophy", 1);
 			PlayerPrefs.Save();
-			new CommandRunner();
+			game.Restart();
 			log = game.Run("wait 2", "dump Menu/MainPane/Trophy", "tap Menu/MainPane/CornerButtons/TrophiesButton", "wait 1",
 				"drag Menu/ChampPane/TrophySwipe 100 360", "dump Menu/ChampPane/Cups");
 			Assert.Contains("Cup1(Clone)", log);

@@ -27,11 +27,8 @@ public class MenuTests
 			Assert.Contains("Showing MainPane Finished", log);
 			Assert.DoesNotContain("Cup", game.Run("dump Menu/MainPane/Trophy"));
 			PlayerPrefs.SetInt("UnlockedTrophy", 2);
-			int start = game.Log.Length;
-			CommandRunner again = new CommandRunner();
-			again.Run("wait 2");
-			again.Run("dump Menu/MainPane/Trophy");
-			log = game.Log.Substring(start);
+			game.Restart();
+			log = game.Run("wait 2", "dump Menu/MainPane/Trophy");
 			Assert.Contains("[Loader] Launch 2", log);
 			Assert.Contains("Cup2(Clone)", log);
 			Assert.DoesNotContain("rror", game.Log);

@@ -34,7 +34,7 @@ public class RulesTests
 				Assert.True(loaded.IsPlayerChampion(), "group " + group);
 			}
 			Global.championship = null;
-			new CommandRunner();
+			game.Restart();
 			string log = game.Run("wait 2", "tap Menu/MainPane/SingleButton", "tap Menu/MainPane/SingleSubmenu/ChampionshipButton", "wait 2");
 			Assert.Contains("Switch request to: ChampWon", log);
 			Assert.False(ChampionshipInfo.CanLoad());

@@ -10,7 +10,7 @@ public class Game : IDisposable
 	readonly string dir = Path.Combine(Path.GetTempPath(), "soccer-test-" + Guid.NewGuid().ToString("N"));
 	readonly StringWriter log = new StringWriter();
 	readonly TextWriter console = Console.Out;
-	public readonly CommandRunner host;
+	public CommandRunner host;
 
 	public Game()
 	{
@@ -28,6 +28,11 @@ public class Game : IDisposable
 				achievement.IsUnlocked = false;
 		}
 		Console.SetOut(log);
+		host = new CommandRunner();
+	}
+
+	public void Restart()
+	{
 		host = new CommandRunner();
 	}
 

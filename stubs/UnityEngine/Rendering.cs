@@ -10,15 +10,6 @@ namespace UnityEngine
 
 		public bool enabled { get; set; } = true;
 
-		public Material sharedMaterial
-		{
-			set
-			{
-				shared = value;
-				ownsMaterial = false;
-			}
-		}
-
 		public Material material
 		{
 			get

@@ -18,68 +18,68 @@ public static class ChallengeLayout
 		ui.betsPopup = PenaltyUILayout.BetsPopup(root);
 
 		SPMatchStatus status = ui.matchStatus = Layout.Add<SPMatchStatus>("MatchStatus", root);
-		status.playerName = PenaltyUILayout.Text("PlayerName", status.transform);
+		status.playerName = Layout.Label("PlayerName", status.transform);
 		status.playerFlag = Layout.Quad("PlayerFlag", status.transform).GetComponent<Renderer>();
 		status.right = Layout.Obj("Right", status.transform);
-		status.opponentName = PenaltyUILayout.Text("OpponentName", status.right.transform);
+		status.opponentName = Layout.Label("OpponentName", status.right.transform);
 		status.opponentFlag = Layout.Quad("OpponentFlag", status.right.transform).GetComponent<Renderer>();
 
 		ui.MPMatchStatus = Layout.Obj("MPMatchStatus", root);
-		ui.scoreLeaderboard = PenaltyUILayout.Text("Score", ui.MPMatchStatus.transform, "0");
-		ui.minionLeaderboard = PenaltyUILayout.Text("MinionScore", ui.MPMatchStatus.transform, "0");
-		ui.timeControl = PenaltyUILayout.Text("Time", Layout.Obj("Timer", root).transform);
-		ui.fontTime = new Material[] { StadiumLayout.Mat("TimeFont"), StadiumLayout.Mat("TimeFontLast") };
-		ui.ballsLeftText = PenaltyUILayout.Text("BallsLeft", root);
-		ui.ballsRightText = PenaltyUILayout.Text("BallsRight", root);
+		ui.scoreLeaderboard = Layout.Label("Score", ui.MPMatchStatus.transform, "0");
+		ui.minionLeaderboard = Layout.Label("MinionScore", ui.MPMatchStatus.transform, "0");
+		ui.timeControl = Layout.Label("Time", Layout.Obj("Timer", root).transform);
+		ui.fontTime = new Material[] { Layout.Mat("TimeFont"), Layout.Mat("TimeFontLast") };
+		ui.ballsLeftText = Layout.Label("BallsLeft", root);
+		ui.ballsRightText = Layout.Label("BallsRight", root);
 
 		ui.resultsPane = ResultPane(root, ui);
-		ui.trophy = PenaltyUILayout.Hidden(Layout.Quad("Trophy", ui.resultsPane.transform));
-		ui.trophyMats = new Material[] { StadiumLayout.Mat("TrophyCopper"), StadiumLayout.Mat("TrophySilver"), StadiumLayout.Mat("TrophyGold") };
+		ui.trophy = Layout.Hidden(Layout.Quad("Trophy", ui.resultsPane.transform));
+		ui.trophyMats = new Material[] { Layout.Mat("TrophyCopper"), Layout.Mat("TrophySilver"), Layout.Mat("TrophyGold") };
 
 		ui.menuBar = Layout.Obj("MenuBar", root);
-		ui.backToMenu = Act("Main", ui.menuBar.transform, ui, "QuitToMainAction");
-		ui.restartButton = Act("Restart", ui.menuBar.transform, ui, "RestartMatchAction");
-		ui.menu = PenaltyUILayout.Hidden(Layout.Obj("Menu", root));
-		Act("Resume", ui.menu.transform, ui, "HideMenuAction");
-		Act("Quit", ui.menu.transform, ui, "QuitToMainAction");
+		ui.backToMenu = Layout.Act("Main", ui.menuBar.transform, ui, "QuitToMainAction");
+		ui.restartButton = Layout.Act("Restart", ui.menuBar.transform, ui, "RestartMatchAction");
+		ui.menu = Layout.Hidden(Layout.Obj("Menu", root));
+		Layout.Act("Resume", ui.menu.transform, ui, "HideMenuAction");
+		Layout.Act("Quit", ui.menu.transform, ui, "QuitToMainAction");
 
-		ui.challengePrompt = PenaltyUILayout.Hidden(Layout.Obj("ChallengePrompt", root));
-		ui.challengePromptName = PenaltyUILayout.Text("Name", ui.challengePrompt.transform);
-		Act("Accept", ui.challengePrompt.transform, ui, "MPChallengeAccept");
-		Act("Reject", ui.challengePrompt.transform, ui, "MPChallengeReject");
+		ui.challengePrompt = Layout.Hidden(Layout.Obj("ChallengePrompt", root));
+		ui.challengePromptName = Layout.Label("Name", ui.challengePrompt.transform);
+		Layout.Act("Accept", ui.challengePrompt.transform, ui, "MPChallengeAccept");
+		Layout.Act("Reject", ui.challengePrompt.transform, ui, "MPChallengeReject");
 
 		ui.waitingForOpponentOverlay = PenaltyUILayout.Overlay("WaitingForOpponent", root, "Waiting for opponent...");
 		ui.loadingOverlay = PenaltyUILayout.Overlay("Loading", root, "Loading...");
 		ui.opponentForfeitedOverlay = PenaltyUILayout.Overlay("OpponentForfeited", root, "Your opponent left the match");
-		Act("Leave", ui.opponentForfeitedOverlay.transform, ui, "LeaveGameAction");
+		Layout.Act("Leave", ui.opponentForfeitedOverlay.transform, ui, "LeaveGameAction");
 		ui.youForfeitedOverlay = PenaltyUILayout.Overlay("YouForfeited", root, "You forfeited the match");
-		Act("Leave", ui.youForfeitedOverlay.transform, ui, "LeaveGameAction");
+		Layout.Act("Leave", ui.youForfeitedOverlay.transform, ui, "LeaveGameAction");
 
 		SPChallengePopup popup = ui.popup = Layout.Add<SPChallengePopup>("Popup", root);
 		Transform p = popup.transform;
-		popup.title = PenaltyUILayout.Text("Title", p);
-		popup.number = PenaltyUILayout.Text("Number", p);
+		popup.title = Layout.Label("Title", p);
+		popup.number = Layout.Label("Number", p);
 		popup.bias = new TextMesh[Trophies];
 		popup.badges = new GameObject[Trophies];
 		ui.biases = new GameObject[Trophies];
 		for (int i = 0; i < Trophies; i++)
 		{
 			popup.badges[i] = Layout.Quad("Badge" + i, p);
-			popup.bias[i] = PenaltyUILayout.Text("Bias" + i, p);
+			popup.bias[i] = Layout.Label("Bias" + i, p);
 			ui.biases[i] = popup.bias[i].gameObject;
 		}
 		ui.ballsOnly = new GameObject[] { Layout.Text("BallsGoal", p, "Destroy all shields before you run out of balls") };
 		ui.timeOnly = new GameObject[] { Layout.Text("TimeGoal", p, "Score as many points as you can before the time runs out") };
-		ui.timeIcon = PenaltyUILayout.Hidden(Layout.Quad("TimeIcon", p));
-		Act("Ok", p, popup, "OkAction");
+		ui.timeIcon = Layout.Hidden(Layout.Quad("TimeIcon", p));
+		Layout.Act("Ok", p, popup, "OkAction");
 		popup.transform.localScale = Vector3.zero;
-		PenaltyUILayout.Hidden(popup.gameObject);
+		Layout.Hidden(popup.gameObject);
 
 		SPPowerupPopup powerup = ui.powerupPopup = Layout.Add<SPPowerupPopup>("PowerupPopup", root);
 		powerup.ballsOffer = Layout.Text("BallsOffer", powerup.transform, "+3 balls for 100 coins");
 		powerup.timeOffer = Layout.Text("TimeOffer", powerup.transform, "+15 seconds for 100 coins");
-		Act("Buy", powerup.transform, powerup, "BuyAction");
-		Act("Refuse", powerup.transform, powerup, "RefuseAction");
+		Layout.Act("Buy", powerup.transform, powerup, "BuyAction");
+		Layout.Act("Refuse", powerup.transform, powerup, "RefuseAction");
 		powerup.transform.localScale = Vector3.zero;
 		return prefab;
 	}
@@ -93,10 +93,10 @@ public static class ChallengeLayout
 		shield.shieldHit = prefab.AddComponent<AudioSource>();
 		shield.shieldPrefab = Layout.Quad("Model", prefab.transform);
 		shield.mr = shield.shieldPrefab.GetComponent<Renderer>();
-		shield.shieldMat = StadiumLayout.Mat("ShieldHit");
+		shield.shieldMat = Layout.Mat("ShieldHit");
 		shield.points = Points();
-		shield.pointsMat = StadiumLayout.Mat("Points");
-		shield.opponentPointsMat = StadiumLayout.Mat("OpponentPoints");
+		shield.pointsMat = Layout.Mat("Points");
+		shield.opponentPointsMat = Layout.Mat("OpponentPoints");
 		shield.path = Path(prefab.transform);
 		return prefab.transform;
 	}
@@ -117,24 +117,16 @@ public static class ChallengeLayout
 		prefab.AddComponent<BoxCollider>();
 		SPTrashcan can = prefab.AddComponent<SPTrashcan>();
 		can.points = Points();
-		can.pointsMat = StadiumLayout.Mat("Points");
-		can.opponentPointsMat = StadiumLayout.Mat("OpponentPoints");
+		can.pointsMat = Layout.Mat("Points");
+		can.opponentPointsMat = Layout.Mat("OpponentPoints");
 		can.path = Path(Layout.Quad("Body", prefab.transform).transform);
-		can.materials = new Material[] { StadiumLayout.Mat("CanUrban"), StadiumLayout.Mat("CanStadium") };
+		can.materials = new Material[] { Layout.Mat("CanUrban"), Layout.Mat("CanStadium") };
 		return prefab.transform;
 	}
 
 	public static Transform Booster()
 	{
-		return StadiumLayout.PrefabQuad("Booster").gameObject.AddComponent<SPBooster>().transform;
-	}
-
-	static GameObject Act(string name, Transform parent, MonoBehaviour control, string method)
-	{
-		Button button = Layout.Button<Button>(name, parent);
-		button.control = control;
-		button.methodToCall = method;
-		return button.gameObject;
+		return Layout.PrefabQuad("Booster").gameObject.AddComponent<SPBooster>().transform;
 	}
 
 	static SPResultPane ResultPane(Transform parent, SPUIControl ui)
@@ -150,19 +142,19 @@ public static class ChallengeLayout
 		Transform top = results.topBar.transform;
 		Transform bottom = results.bottomBar.transform;
 		GameObject scoreLabel = Layout.Text("ScoreLabel", top, "Score");
-		results.goalsPlayer = PenaltyUILayout.Text("GoalsPlayer", top);
+		results.goalsPlayer = Layout.Label("GoalsPlayer", top);
 		results.goalsOpponentLabel = Layout.Text("GoalsOpponentLabel", top, "Opponent");
-		results.goalsOpponent = PenaltyUILayout.Text("GoalsOpponent", top);
+		results.goalsOpponent = Layout.Label("GoalsOpponent", top);
 		results.result = Layout.Quad("Result", top).GetComponent<Renderer>();
-		results.resultWinMat = StadiumLayout.Mat("ResultWin");
-		results.resultLoseMat = StadiumLayout.Mat("ResultLose");
+		results.resultWinMat = Layout.Mat("ResultWin");
+		results.resultLoseMat = Layout.Mat("ResultLose");
 		results.labelsToFadeIn = new GameObject[] { scoreLabel, results.goalsPlayer.gameObject };
-		results.nextChallenge = Act("NextChallenge", bottom, ui, "NextMatchAction");
+		results.nextChallenge = Layout.Act("NextChallenge", bottom, ui, "NextMatchAction");
 		Layout.Quad("Highlight", results.nextChallenge.transform);
-		results.playAgain = Act("PlayAgain", bottom, ui, "RestartMatchAction");
-		results.MPPlayAgain = Act("MPPlayAgain", bottom, ui, "RestartMatchAction");
+		results.playAgain = Layout.Act("PlayAgain", bottom, ui, "RestartMatchAction");
+		results.MPPlayAgain = Layout.Act("MPPlayAgain", bottom, ui, "RestartMatchAction");
 		results.coinsAward = PenaltyUILayout.CoinsAward(r);
-		PenaltyUILayout.Hidden(results.gameObject);
+		Layout.Hidden(results.gameObject);
 		return results;
 	}
 

@@ -40,4 +40,43 @@ public static class Layout
 	{
 		return Engine.MakeAsset(new GameObject(name));
 	}
+
+	public static Transform PrefabQuad(string name)
+	{
+		return Engine.MakeAsset(Quad(name, null)).transform;
+	}
+
+	public static TextMesh Label(string name, Transform parent, string text = "")
+	{
+		return Text(name, parent, text).GetComponent<TextMesh>();
+	}
+
+	public static GameObject Hidden(GameObject go)
+	{
+		go.SetActive(false);
+		return go;
+	}
+
+	public static GameObject Act(string name, Transform parent, MonoBehaviour control, string method)
+	{
+		Button button = Button<Button>(name, parent);
+		button.control = control;
+		button.methodToCall = method;
+		return button.gameObject;
+	}
+
+	public static GameObject MenuAct(string name, Transform parent, UIControl ui, string method)
+	{
+		MenuButton button = Button<MenuButton>(name, parent);
+		button.control = ui;
+		button.methodToCall = method;
+		return button.gameObject;
+	}
+
+	public static Material Mat(string name)
+	{
+		Material mat = new Material();
+		mat.name = name;
+		return mat;
+	}
 }

@@ -14,21 +14,8 @@ public static class MenuLayout
 		Transform root = mm.transform;
 
 		GameObject Quad(string name, Transform parent) => Layout.Quad(name, parent);
-		TextMesh Text(string name, Transform parent, string text = "") => Layout.Text(name, parent, text).GetComponent<TextMesh>();
 		Renderer Rend(string name, Transform parent) => Quad(name, parent).GetComponent<Renderer>();
 		GameObject Group(string name, Transform parent) => Layout.Obj(name, parent);
-		GameObject Hidden(GameObject go)
-		{
-			go.SetActive(false);
-			return go;
-		}
-		GameObject Act(string name, Transform parent, MonoBehaviour control, string method)
-		{
-			Button button = Layout.Button<Button>(name, parent);
-			button.control = control;
-			button.methodToCall = method;
-			return button.gameObject;
-		}
 		GameObject MM(string name, Transform parent, string method)
 		{
 			MMButton button = Layout.Button<MMButton>(name, parent);
@@ -43,13 +30,13 @@ public static class MenuLayout
 			pane.gameObject.SetActive(false);
 			return pane;
 		}
-		GameObject Back(MMPane pane) => Act("BackButton", pane.transform, pane, "PreviousAction");
-		GameObject Next(MMPane pane) => Act("NextButton", pane.transform, pane, "NextAction");
+		GameObject Back(MMPane pane) => Layout.Act("BackButton", pane.transform, pane, "PreviousAction");
+		GameObject Next(MMPane pane) => Layout.Act("NextButton", pane.transform, pane, "NextAction");
 		Material[] Mats(string name, int count)
 		{
 			Material[] mats = new Material[count];
 			for (int i = 0; i < count; i++)
-				mats[i] = new Material { name = name + i };
+				mats[i] = Layout.Mat(name + i);
 			return mats;
 		}
 		NationPickIndicator Indicator(string name, Transform parent) => Quad(name, parent).AddComponent<NationPickIndicator>();
@@ -63,17 +50,17 @@ public static class MenuLayout
 
 		mm.fader = Quad("Fader", root);
 		mm.fader.AddComponent<BoxCollider>();
-		mm.faderLoadingText = Hidden(Layout.Text("FaderLoadingText", root, "Loading..."));
+		mm.faderLoadingText = Layout.Hidden(Layout.Text("FaderLoadingText", root, "Loading..."));
 		mm.challengePopup = Group("ChallengePopup", root);
-		mm.challengeNameMesh = Text("ChallengeName", mm.challengePopup.transform);
+		mm.challengeNameMesh = Layout.Label("ChallengeName", mm.challengePopup.transform);
 		MM("AcceptButton", mm.challengePopup.transform, "MPChallengeAccept");
 		MM("RejectButton", mm.challengePopup.transform, "MPChallengeReject");
-		Hidden(mm.challengePopup);
-		mm.alreadyPickedOverlay = Hidden(Layout.Text("AlreadyPickedOverlay", root, "Already picked"));
+		Layout.Hidden(mm.challengePopup);
+		mm.alreadyPickedOverlay = Layout.Hidden(Layout.Text("AlreadyPickedOverlay", root, "Already picked"));
 		mm.connectionUnavailableOverlay = Layout.Text("ConnectionUnavailableOverlay", root, "Connection unavailable");
 		MM("OkButton", mm.connectionUnavailableOverlay.transform, "HideConnectionUnavailable");
-		Hidden(mm.connectionUnavailableOverlay);
-		mm.opponentPausedOverlay = Hidden(Layout.Text("OpponentPausedOverlay", root, "Opponent paused"));
+		Layout.Hidden(mm.connectionUnavailableOverlay);
+		mm.opponentPausedOverlay = Layout.Hidden(Layout.Text("OpponentPausedOverlay", root, "Opponent paused"));
 
 		MMAudio audio = Layout.Add<MMAudio>("Audio", root);
 		audio.bgms = new AudioSource[3];
@@ -94,28 +81,28 @@ public static class MenuLayout
 		main.title = Layout.Text("Title", t, "Penalty");
 		main.blueStripe = Quad("BlueStripe", t);
 		main.blackStripe = Quad("BlackStripe", t);
-		main.singleButton = Act("SingleButton", t, main, "SingleAction");
-		main.multiButton = Act("MultiButton", t, main, "MultiAction");
-		main.leaderboardButton = Act("LeaderboardButton", t, main, "LeaderboardAction");
-		main.shopButton = Act("ShopButton", t, main, "ShopAction");
+		main.singleButton = Layout.Act("SingleButton", t, main, "SingleAction");
+		main.multiButton = Layout.Act("MultiButton", t, main, "MultiAction");
+		main.leaderboardButton = Layout.Act("LeaderboardButton", t, main, "LeaderboardAction");
+		main.shopButton = Layout.Act("ShopButton", t, main, "ShopAction");
 		main.singleSubmenu = Group("SingleSubmenu", t);
 		Transform sub = main.singleSubmenu.transform;
-		main.challenges = Act("ChallengesButton", sub, main, "ChallengeAction");
-		main.championship = Act("ChampionshipButton", sub, main, "ChampAction");
-		main.shop = Act("ShopButton", sub, main, "ShopAction");
-		main.training = Act("TrainingButton", sub, main, "TrainingAction");
-		Act("BackButton", sub, main, "BackFromSingleAction");
-		Hidden(main.singleSubmenu);
+		main.challenges = Layout.Act("ChallengesButton", sub, main, "ChallengeAction");
+		main.championship = Layout.Act("ChampionshipButton", sub, main, "ChampAction");
+		main.shop = Layout.Act("ShopButton", sub, main, "ShopAction");
+		main.training = Layout.Act("TrainingButton", sub, main, "TrainingAction");
+		Layout.Act("BackButton", sub, main, "BackFromSingleAction");
+		Layout.Hidden(main.singleSubmenu);
 		main.mainModel = Quad("MainModel", t);
 		main.cornerButtons = Group("CornerButtons", t);
 		Transform corner = main.cornerButtons.transform;
-		Act("TrophiesButton", corner, main, "TrophyAction");
-		Act("OptionsButton", corner, wm, "ShowOptions");
-		Act("CreditsButton", corner, wm, "ShowCredits");
-		Act("AchievementsButton", corner, wm, "ShowAchievements");
-		Act("TutorialButton", corner, wm, "ShowTutorialPrompt");
-		Act("GreeButton", corner, wm, "ShowGreePrompt");
-		Act("FeedbackButton", corner, wm, "Feedback");
+		Layout.Act("TrophiesButton", corner, main, "TrophyAction");
+		Layout.Act("OptionsButton", corner, wm, "ShowOptions");
+		Layout.Act("CreditsButton", corner, wm, "ShowCredits");
+		Layout.Act("AchievementsButton", corner, wm, "ShowAchievements");
+		Layout.Act("TutorialButton", corner, wm, "ShowTutorialPrompt");
+		Layout.Act("GreeButton", corner, wm, "ShowGreePrompt");
+		Layout.Act("FeedbackButton", corner, wm, "Feedback");
 		Layout.Button<Cheats>("Cheats", corner);
 		main.trophy = Group("Trophy", t);
 		main.trophies = cupPrefabs;
@@ -132,7 +119,7 @@ public static class MenuLayout
 		nation.poweredBy = Quad("PoweredBy", t);
 		nation.model = Quad("Model", t);
 		nation.uniformRenderer = Rend("Uniform", nation.model.transform);
-		nation.nationName = Text("NationName", t);
+		nation.nationName = Layout.Label("NationName", t);
 		NationPickPages pages = Layout.Add<NationPickPages>("Pages", t);
 		pages.control = nation;
 		nation.nationPages = pages;
@@ -154,29 +141,29 @@ public static class MenuLayout
 		pages.opponentNationIndicator = Indicator("OpponentIndicator", pages.transform);
 		Layout.Button<NationPickSwiper>("Swiper", pages.transform).control = pages;
 		nation.pickingPagesArrowGroup = Group("Arrows", t);
-		Act("PageUpButton", nation.pickingPagesArrowGroup.transform, nation, "PageUp");
-		Act("PageDownButton", nation.pickingPagesArrowGroup.transform, nation, "PageDown");
+		Layout.Act("PageUpButton", nation.pickingPagesArrowGroup.transform, nation, "PageUp");
+		Layout.Act("PageDownButton", nation.pickingPagesArrowGroup.transform, nation, "PageDown");
 		NationPickUniformVariantPicker uniform = Layout.Add<NationPickUniformVariantPicker>("UniformPicker", t);
 		uniform.control = nation;
 		uniform.home = Quad("Home", uniform.transform).transform;
 		uniform.away = Quad("Away", uniform.transform).transform;
-		uniform.switcher = Act("Switcher", uniform.transform, uniform, "SwitchAction").transform;
+		uniform.switcher = Layout.Act("Switcher", uniform.transform, uniform, "SwitchAction").transform;
 		nation.uniformVariantPicker = uniform;
 		BetsController bets = Layout.Add<BetsController>("Bets", t);
 		bets.control = nation;
-		bets.button = Act("BetsButton", bets.transform, bets, "Show");
+		bets.button = Layout.Act("BetsButton", bets.transform, bets, "Show");
 		bets.background = Quad("Background", bets.transform);
 		Transform bg = bets.background.transform;
-		bets.maxValue = Text("MaxValue", bg);
-		bets.currentValue = Text("CurrentValue", bg, "0");
+		bets.maxValue = Layout.Label("MaxValue", bg);
+		bets.currentValue = Layout.Label("CurrentValue", bg, "0");
 		BetsSlider slider = Layout.Button<BetsSlider>("Slider", bg);
 		slider.currentValue = bets.currentValue;
-		bets.fadeIn = new GameObject[] { bets.maxValue.gameObject, bets.currentValue.gameObject, slider.gameObject, Act("OkButton", bg, bets, "BetChoosen") };
-		Hidden(bets.background);
+		bets.fadeIn = new GameObject[] { bets.maxValue.gameObject, bets.currentValue.gameObject, slider.gameObject, Layout.Act("OkButton", bg, bets, "BetChoosen") };
+		Layout.Hidden(bets.background);
 		bets.betsChallenge = Layout.Text("BetsChallenge", bets.transform, "Bet challenge");
-		Act("AcceptButton", bets.betsChallenge.transform, bets, "ChallengeAccepted");
-		Act("RejectButton", bets.betsChallenge.transform, bets, "ChallengeRejected");
-		Hidden(bets.betsChallenge);
+		Layout.Act("AcceptButton", bets.betsChallenge.transform, bets, "ChallengeAccepted");
+		Layout.Act("RejectButton", bets.betsChallenge.transform, bets, "ChallengeRejected");
+		Layout.Hidden(bets.betsChallenge);
 		nation.betsController = bets;
 
 		StadiumPickPane stadium = Pane<StadiumPickPane>("StadiumPickPane");
@@ -203,7 +190,7 @@ public static class MenuLayout
 
 		ChampGroupPane group = Pane<ChampGroupPane>("ChampGroupPane");
 		t = group.transform;
-		group.backGP = Back(group);
+		Back(group);
 		group.nextGP = Next(group);
 		group.groupBarUp = Quad("BarUp", t);
 		group.groupBG = Quad("GroupBG", t);
@@ -215,11 +202,11 @@ public static class MenuLayout
 		{
 			ChampGroup bar = Layout.Add<ChampGroup>("Team" + i, t);
 			Transform b = bar.transform;
-			bar.teamName = Text("Name", b);
-			bar.played = Text("Played", b);
-			bar.wins = Text("Wins", b);
-			bar.losses = Text("Losses", b);
-			bar.pointDiff = Text("PointDiff", b);
+			bar.teamName = Layout.Label("Name", b);
+			bar.played = Layout.Label("Played", b);
+			bar.wins = Layout.Label("Wins", b);
+			bar.losses = Layout.Label("Losses", b);
+			bar.pointDiff = Layout.Label("PointDiff", b);
 			bar.underlay = Rend("Underlay", b);
 			group.groupBars[i] = bar;
 		}
@@ -243,20 +230,20 @@ public static class MenuLayout
 		ChampLoadPane load = Pane<ChampLoadPane>("ChampLoadPane");
 		t = load.transform;
 		load.nationFlagRenderer = Rend("NationFlag", t);
-		load.nationName = Text("NationName", t);
+		load.nationName = Layout.Label("NationName", t);
 		load.prompt = Layout.Text("Prompt", t, "Continue the championship?");
-		Act("LoadButton", load.prompt.transform, load, "LoadAction");
-		Act("NewButton", load.prompt.transform, load, "NewAction");
+		Layout.Act("LoadButton", load.prompt.transform, load, "LoadAction");
+		Layout.Act("NewButton", load.prompt.transform, load, "NewAction");
 		load.backButton = Back(load);
 
 		ChampWonPane won = Pane<ChampWonPane>("ChampWonPane");
 		t = won.transform;
 		won.cups = cupPrefabs;
 		won.bg = Quad("Background", t);
-		won.winnerNationBall = Hidden(Quad("WinnerNationBall", t)).transform;
-		won.player = Hidden(Quad("Player", t));
-		won.winnerUniform = new Material { name = "WinnerUniform" };
-		won.texts = Hidden(Layout.Text("Texts", t, "Champion!"));
+		won.winnerNationBall = Layout.Hidden(Quad("WinnerNationBall", t)).transform;
+		won.player = Layout.Hidden(Quad("Player", t));
+		won.winnerUniform = Layout.Mat("WinnerUniform");
+		won.texts = Layout.Hidden(Layout.Text("Texts", t, "Champion!"));
 		won.back = Back(won);
 
 		ChampEliminatedPane eliminated = Pane<ChampEliminatedPane>("ChampEliminatedPane");
@@ -268,7 +255,7 @@ public static class MenuLayout
 		room.back = Back(room);
 		room.next = Quad("Next", t);
 		room.cam = Layout.Add<Camera>("TrophyCamera", t);
-		Hidden(room.cam.gameObject);
+		Layout.Hidden(room.cam.gameObject);
 		room.trophySwipe = Layout.Button<TrophySwipe>("TrophySwipe", t);
 		room.trophySwipe.row = Group("Cups", t).transform;
 		room.cups = new Cup[Trophies];
@@ -281,28 +268,28 @@ public static class MenuLayout
 		MPWaitingPane waiting = Pane<MPWaitingPane>("MPWaitingPane");
 		t = waiting.transform;
 		waiting.waitingGroup = Layout.Text("Waiting", t, "Waiting for opponent");
-		Act("CancelButton", waiting.waitingGroup.transform, waiting, "CancelConnectionAction");
+		Layout.Act("CancelButton", waiting.waitingGroup.transform, waiting, "CancelConnectionAction");
 		waiting.rejectedText = Layout.Text("RejectedText", t, "Rejected");
 		waiting.acceptedText = Layout.Text("AcceptedText", t, "Accepted");
 
 		MPModePickPane modePick = Pane<MPModePickPane>("MPModePickPane");
 		t = modePick.transform;
-		modePick.penaltyPane = Act("PenaltyButton", t, modePick, "PenaltyAction");
-		modePick.timeAttackPane = Act("TimeAttackButton", t, modePick, "ChallengeAction");
+		modePick.penaltyPane = Layout.Act("PenaltyButton", t, modePick, "PenaltyAction");
+		modePick.timeAttackPane = Layout.Act("TimeAttackButton", t, modePick, "ChallengeAction");
 		modePick.label = Layout.Text("Label", t, "Choose mode");
 		modePick.back = Back(modePick);
 
 		MPArenaPane arena = Pane<MPArenaPane>("MPArenaPane");
 		MM("PlayButton", arena.transform, "ShowMPGameModePicker");
-		Act("GetArenaButton", arena.transform, arena, "GetArenaAction");
+		Layout.Act("GetArenaButton", arena.transform, arena, "GetArenaAction");
 		Back(arena);
 
 		Pane<MPOpponentPickingPane>("MPOpponentPickingPane");
 
 		ChallengePane challenge = Pane<ChallengePane>("ChallengePane");
 		t = challenge.transform;
-		challenge.cam = Hidden(Layout.Add<Camera>("ChallengeCamera", t).gameObject);
-		challenge.frame = Quad("Frame", t).transform;
+		challenge.cam = Layout.Hidden(Layout.Add<Camera>("ChallengeCamera", t).gameObject);
+		Quad("Frame", t);
 		challenge.challengeSwipe = Layout.Add<ChallengeSwipe>("Cards", t);
 		string[] cards = { "ShootingTargetsB", "ShootingTargetsT", "ShootingTargetsTB" };
 		challenge.challengeSwipe.challengeCards = new ChallengeCard[cards.Length];
@@ -318,11 +305,11 @@ public static class MenuLayout
 		{
 			SPChallengePicker picker = Layout.Button<SPChallengePicker>("Challenge" + i, challenge.pickChallenge);
 			picker.pane = challenge;
-			picker.number = Text("Number", picker.transform);
+			picker.number = Layout.Label("Number", picker.transform);
 			picker.lockSign = Quad("Lock", picker.transform);
 		}
 		challenge.backButton = Back(challenge).GetComponent<Collider>();
-		challenge.backToPanes = Act("BackToCardsButton", t, challenge, "BackToPanes").GetComponent<Collider>();
+		challenge.backToPanes = Layout.Act("BackToCardsButton", t, challenge, "BackToPanes").GetComponent<Collider>();
 
 		mm.panes = new Panes
 		{
@@ -358,42 +345,42 @@ public static class MenuLayout
 		sound.startX = music.startX = -15;
 		sound.endX = music.endX = 15;
 		music.isMusic = true;
-		Act("CloseButton", t, wm, "HideOptions");
-		wm.options = Hidden(options.gameObject);
+		Layout.Act("CloseButton", t, wm, "HideOptions");
+		wm.options = Layout.Hidden(options.gameObject);
 
 		CreditsController credits = Layout.Add<CreditsController>("Credits", w);
 		credits.roller = Layout.Button<CreditsRoller>("Roller", credits.transform);
 		credits.roller.endY = 100;
 		Layout.Text("Text", credits.roller.transform, "Credits");
-		Act("CloseButton", credits.transform, wm, "HideCredits");
+		Layout.Act("CloseButton", credits.transform, wm, "HideCredits");
 		wm.credits = credits;
-		Hidden(credits.gameObject);
+		Layout.Hidden(credits.gameObject);
 
 		ShopController shop = Layout.Add<ShopController>("Shop", w);
 		Layout.Text("Text", shop.transform, "Shop");
-		Act("CloseButton", shop.transform, wm, "HideShop");
+		Layout.Act("CloseButton", shop.transform, wm, "HideShop");
 		wm.shop = shop;
-		Hidden(shop.gameObject);
+		Layout.Hidden(shop.gameObject);
 
 		UnlockWindow unlock = Layout.Add<UnlockWindow>("Unlock", w);
 		t = unlock.transform;
-		unlock.typeTM = Text("Type", t);
-		unlock.priceTM = Text("Price", t);
+		unlock.typeTM = Layout.Label("Type", t);
+		unlock.priceTM = Layout.Label("Price", t);
 		unlock.yesno = Group("YesNo", t);
-		Act("YesButton", unlock.yesno.transform, unlock, "UnlockAction");
-		Act("NoButton", unlock.yesno.transform, unlock, "CancelAction");
+		Layout.Act("YesButton", unlock.yesno.transform, unlock, "UnlockAction");
+		Layout.Act("NoButton", unlock.yesno.transform, unlock, "CancelAction");
 		unlock.notEnoughCurrency = Layout.Text("NotEnoughCurrency", t, "Not enough coins");
-		Act("OkButton", unlock.notEnoughCurrency.transform, unlock, "CancelAction");
+		Layout.Act("OkButton", unlock.notEnoughCurrency.transform, unlock, "CancelAction");
 		unlock.pickPages = pages;
 		wm.unlockWindow = unlock;
-		Hidden(unlock.gameObject);
+		Layout.Hidden(unlock.gameObject);
 
 		AchievementsController achievements = Layout.Add<AchievementsController>("Achievements", w);
 		t = achievements.transform;
 		achievements.achievementPrefab = Resources.Load("Prefabs/Achievement") as GameObject;
-		achievements.penaltyIcon = new Material { name = "PenaltyIcon" };
-		achievements.challengeIcon = new Material { name = "ChallengeIcon" };
-		achievements.otherIcon = new Material { name = "OtherIcon" };
+		achievements.penaltyIcon = Layout.Mat("PenaltyIcon");
+		achievements.challengeIcon = Layout.Mat("ChallengeIcon");
+		achievements.otherIcon = Layout.Mat("OtherIcon");
 		achievements.menuModel = Quad("MenuModel", t);
 		AchievementRoller roller = Layout.Button<AchievementRoller>("Bars", t);
 		roller.control = achievements;
@@ -411,21 +398,21 @@ public static class MenuLayout
 			button.challengeBG = challengeBG;
 			achievements.icons[i] = button.gameObject;
 		}
-		achievements.backButtons = new GameObject[] { Act("CloseButton", t, wm, "HideAchievements"), Act("BackButton", t, achievements, "ShowAchievements") };
+		achievements.backButtons = new GameObject[] { Layout.Act("CloseButton", t, wm, "HideAchievements"), Layout.Act("BackButton", t, achievements, "ShowAchievements") };
 		wm.achievements = achievements;
-		Hidden(achievements.gameObject);
+		Layout.Hidden(achievements.gameObject);
 
 		wm.tutorialPrompt = Layout.Text("TutorialPrompt", w, "Play the tutorial?");
 		MM("YesButton", wm.tutorialPrompt.transform, "AcceptTutorialPrompt");
 		MM("NoButton", wm.tutorialPrompt.transform, "RejectTutorialPrompt");
-		Hidden(wm.tutorialPrompt);
+		Layout.Hidden(wm.tutorialPrompt);
 		wm.quitPrompt = Layout.Text("QuitPrompt", w, "Quit the game?");
 		MM("YesButton", wm.quitPrompt.transform, "QuitGame");
-		Act("NoButton", wm.quitPrompt.transform, wm, "HideQuitPrompt");
-		Hidden(wm.quitPrompt);
+		Layout.Act("NoButton", wm.quitPrompt.transform, wm, "HideQuitPrompt");
+		Layout.Hidden(wm.quitPrompt);
 		wm.greeLoginPrompt = Layout.Text("GreePrompt", w, "Log in?");
 		MM("YesButton", wm.greeLoginPrompt.transform, "AcceptGree");
 		MM("NoButton", wm.greeLoginPrompt.transform, "RejectGree");
-		Hidden(wm.greeLoginPrompt);
+		Layout.Hidden(wm.greeLoginPrompt);
 	}
 }

@@ -23,58 +23,50 @@ public static class PenaltyUILayout
 
 		ResultPane results = ui.resultsPane = Layout.Add<ResultPane>("ResultsPane", root);
 		Transform r = results.transform;
-		results.goalsPlayer = Text("GoalsPlayer", r);
-		results.goalsOpponent = Text("GoalsOpponent", r);
-		results.playerName = Text("PlayerName", r);
-		results.opponentName = Text("OpponentName", r);
-		results.result = Text("Result", r);
-		results.playAgain = Act("PlayAgain", r, ui, "RestartMatchAction");
-		Act("Quit", r, ui, "QuitToMainAction");
+		results.goalsPlayer = Layout.Label("GoalsPlayer", r);
+		results.goalsOpponent = Layout.Label("GoalsOpponent", r);
+		results.playerName = Layout.Label("PlayerName", r);
+		results.opponentName = Layout.Label("OpponentName", r);
+		results.result = Layout.Label("Result", r);
+		results.playAgain = Layout.MenuAct("PlayAgain", r, ui, "RestartMatchAction");
+		Layout.MenuAct("Quit", r, ui, "QuitToMainAction");
 		results.coinsAward = CoinsAward(r);
-		Hidden(results.gameObject);
+		Layout.Hidden(results.gameObject);
 
-		Act("Pause", root, ui, "ShowMenuAction");
-		ui.menu = Hidden(Layout.Obj("Menu", root));
+		Layout.MenuAct("Pause", root, ui, "ShowMenuAction");
+		ui.menu = Layout.Hidden(Layout.Obj("Menu", root));
 		Transform menu = ui.menu.transform;
-		Act("Resume", menu, ui, "HideMenuAction");
-		ui.restartButton = Act("Restart", menu, ui, "RestartMatchAction");
-		ui.swapRolesButton = Act("SwapRoles", menu, ui, "SwapRolesAction");
-		Act("Quit", menu, ui, "QuitToMainAction");
+		Layout.MenuAct("Resume", menu, ui, "HideMenuAction");
+		ui.restartButton = Layout.MenuAct("Restart", menu, ui, "RestartMatchAction");
+		ui.swapRolesButton = Layout.MenuAct("SwapRoles", menu, ui, "SwapRolesAction");
+		Layout.MenuAct("Quit", menu, ui, "QuitToMainAction");
 
-		ui.challengePrompt = Hidden(Layout.Text("ChallengePrompt", root, "You are challenged!"));
-		Act("Accept", ui.challengePrompt.transform, ui, "MPChallengeAccept");
-		Act("Reject", ui.challengePrompt.transform, ui, "MPChallengeReject");
+		ui.challengePrompt = Layout.Hidden(Layout.Text("ChallengePrompt", root, "You are challenged!"));
+		Layout.MenuAct("Accept", ui.challengePrompt.transform, ui, "MPChallengeAccept");
+		Layout.MenuAct("Reject", ui.challengePrompt.transform, ui, "MPChallengeReject");
 
 		ui.waitingForOpponentOverlay = Overlay("WaitingForOpponent", root, "Waiting for opponent...");
 		ui.loadingOverlay = Overlay("Loading", root, "Loading...");
 		ui.opponentForfeitedOverlay = Overlay("OpponentForfeited", root, "Your opponent left the match");
-		Act("Leave", ui.opponentForfeitedOverlay.transform, ui, "LeaveGameAction");
+		Layout.MenuAct("Leave", ui.opponentForfeitedOverlay.transform, ui, "LeaveGameAction");
 		ui.youForfeitedOverlay = Overlay("YouForfeited", root, "You forfeited the match");
-		Act("Leave", ui.youForfeitedOverlay.transform, ui, "LeaveGameAction");
-		ui.timeoutText = Text("Timeout", root);
-		Hidden(ui.timeoutText.gameObject);
+		Layout.MenuAct("Leave", ui.youForfeitedOverlay.transform, ui, "LeaveGameAction");
+		ui.timeoutText = Layout.Label("Timeout", root);
+		Layout.Hidden(ui.timeoutText.gameObject);
 		return prefab;
-	}
-
-	static GameObject Act(string name, Transform parent, UIControl ui, string method)
-	{
-		MenuButton button = Layout.Button<MenuButton>(name, parent);
-		button.control = ui;
-		button.methodToCall = method;
-		return button.gameObject;
 	}
 
 	static MatchStatus MatchStatus(Transform parent)
 	{
 		MatchStatus status = Layout.Add<MatchStatus>("MatchStatus", parent);
 		Transform t = status.transform;
-		status.playerName = Text("PlayerName", t);
-		status.opponentName = Text("OpponentName", t);
+		status.playerName = Layout.Label("PlayerName", t);
+		status.opponentName = Layout.Label("OpponentName", t);
 		status.playerFlag = Layout.Quad("PlayerFlag", t).GetComponent<Renderer>();
 		status.opponentFlag = Layout.Quad("OpponentFlag", t).GetComponent<Renderer>();
-		status.ballMat = StadiumLayout.Mat("RoundBall");
-		status.goalMat = StadiumLayout.Mat("RoundGoal");
-		status.missMat = StadiumLayout.Mat("RoundMiss");
+		status.ballMat = Layout.Mat("RoundBall");
+		status.goalMat = Layout.Mat("RoundGoal");
+		status.missMat = Layout.Mat("RoundMiss");
 		status.playerBalls = new Renderer[Rounds];
 		status.opponentBalls = new Renderer[Rounds];
 		for (int i = 0; i < Rounds; i++)
@@ -88,28 +80,17 @@ public static class PenaltyUILayout
 		return status;
 	}
 
-	internal static TextMesh Text(string name, Transform parent, string text = "")
-	{
-		return Layout.Text(name, parent, text).GetComponent<TextMesh>();
-	}
-
-	internal static GameObject Hidden(GameObject go)
-	{
-		go.SetActive(false);
-		return go;
-	}
-
 	internal static GameObject Overlay(string name, Transform parent, string text)
 	{
-		return Hidden(Layout.Text(name, parent, text));
+		return Layout.Hidden(Layout.Text(name, parent, text));
 	}
 
 	internal static PowerIndicator PowerIndicator(Transform parent)
 	{
 		PowerIndicator indicator = Layout.Add<PowerIndicator>("PowerIndicator", parent);
 		indicator.bar = Layout.Quad("Bar", indicator.transform).transform;
-		indicator.barMat = StadiumLayout.Mat("PowerBar");
-		indicator.bar.GetComponent<Renderer>().sharedMaterial = indicator.barMat;
+		indicator.barMat = Layout.Mat("PowerBar");
+		indicator.bar.GetComponent<Renderer>().material = indicator.barMat;
 		return indicator;
 	}
 
@@ -123,8 +104,8 @@ public static class PenaltyUILayout
 	internal static ShotResultPopup ShotResultPopup(Transform parent)
 	{
 		ShotResultPopup popup = Layout.Add<ShotResultPopup>("ShotResultPopup", parent);
-		popup.resultText = Text("Text", popup.transform);
-		Hidden(popup.resultText.gameObject);
+		popup.resultText = Layout.Label("Text", popup.transform);
+		Layout.Hidden(popup.resultText.gameObject);
 		return popup;
 	}
 
@@ -133,16 +114,16 @@ public static class PenaltyUILayout
 		BetsPopup bets = Layout.Add<BetsPopup>("BetsPopup", parent);
 		bets.transform.localPosition = new Vector3(-2f, -2f, 2f);
 		bets.betTitle = Layout.Text("BetTitle", bets.transform, "Bet");
-		bets.betValue = Text("BetValue", bets.transform);
-		bets.isAccepted = Text("IsAccepted", bets.transform);
+		bets.betValue = Layout.Label("BetValue", bets.transform);
+		bets.isAccepted = Layout.Label("IsAccepted", bets.transform);
 		return bets;
 	}
 
 	internal static CoinsAward CoinsAward(Transform parent)
 	{
 		CoinsAward award = Layout.Add<CoinsAward>("CoinsAward", parent);
-		award.coinsText = Text("Coins", award.transform);
-		Hidden(award.gameObject);
+		award.coinsText = Layout.Label("Coins", award.transform);
+		Layout.Hidden(award.gameObject);
 		return award;
 	}
 }

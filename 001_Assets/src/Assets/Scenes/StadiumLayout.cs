@@ -27,8 +27,8 @@ public static class StadiumLayout
 		{
 			StadiumEnvElement element = stadium.gameObject.AddComponent<StadiumEnvElement>();
 			element.goalRenderer = goal.GetComponent<Renderer>();
-			element.withNetMaterial = new Material[] { Mat("GoalFrame"), Mat("GoalNet") };
-			element.withoutNetMaterial = new Material[] { Mat("GoalFrame") };
+			element.withNetMaterial = new Material[] { Layout.Mat("GoalFrame"), Layout.Mat("GoalNet") };
+			element.withoutNetMaterial = new Material[] { Layout.Mat("GoalFrame") };
 			env = element;
 		}
 
@@ -36,8 +36,8 @@ public static class StadiumLayout
 		ShadowController shadows = Layout.Add<ShadowController>("Shadows", control.transform);
 		shadows.shadowedObjects = new List<Transform>();
 		shadows.shadows = new List<Transform>();
-		shadows.ballShadow = PrefabQuad("BallShadow");
-		shadows.playerShadow = PrefabQuad("PlayerShadow");
+		shadows.ballShadow = Layout.PrefabQuad("BallShadow");
+		shadows.playerShadow = Layout.PrefabQuad("PlayerShadow");
 
 		AudioControl audio = Layout.Add<AudioControl>("Audio", null);
 		audio.kick = Layout.Add<AudioSource>("Kick", audio.transform);
@@ -60,9 +60,9 @@ public static class StadiumLayout
 		cams.challengeCam = Layout.Add<Camera>("ChallengeCam", camRoot);
 
 		Uniforms uniforms = new Uniforms();
-		uniforms.resultsMat = Mat("Results");
-		uniforms.shooterMat = Mat("ShooterUniform");
-		uniforms.keeperMat = Mat("KeeperUniform");
+		uniforms.resultsMat = Layout.Mat("Results");
+		uniforms.shooterMat = Layout.Mat("ShooterUniform");
+		uniforms.keeperMat = Layout.Mat("KeeperUniform");
 
 		LoaderScene loader = Layout.Add<LoaderScene>("LoaderScene", null);
 		Layout.Text("Loading", loader.transform, "Loading...");
@@ -84,27 +84,15 @@ public static class StadiumLayout
 		init.booster = ChallengeLayout.Booster();
 		init.cams = cams;
 		init.uniforms = uniforms;
-		init.ballMats = new Material[] { Mat("BallPlayer"), Mat("BallOpponent") };
+		init.ballMats = new Material[] { Layout.Mat("BallPlayer"), Layout.Mat("BallOpponent") };
 		init.audioControl = audio;
 		init.stadiumEnvElement = env;
 		init.goalContact = net;
 		init.shadowController = shadows;
-		init.fingerPrefab = PrefabQuad("Finger");
+		init.fingerPrefab = Layout.PrefabQuad("Finger");
 		init.fadeForTutorialPrefab = Layout.Prefab("TutorialFade");
 		Layout.Quad("Shadow", init.fadeForTutorialPrefab.transform);
 		init.loaderScene = loader;
-	}
-
-	internal static Material Mat(string name)
-	{
-		Material mat = new Material();
-		mat.name = name;
-		return mat;
-	}
-
-	internal static Transform PrefabQuad(string name)
-	{
-		return Engine.MakeAsset(Layout.Quad(name, null)).transform;
 	}
 
 	static GameObject Trigger(string name, Transform parent, GameTrigger.Type type)
@@ -121,10 +109,9 @@ public static class StadiumLayout
 		ResultsModels models = prefab.AddComponent<ResultsModels>();
 		models.wonModels = Layout.Quad("Won", prefab.transform);
 		models.lostModels = Layout.Quad("Lost", prefab.transform);
-		models.wonModels.GetComponent<Renderer>().sharedMaterial = resultsMat;
-		models.lostModels.GetComponent<Renderer>().sharedMaterial = resultsMat;
+		models.wonModels.GetComponent<Renderer>().material = resultsMat;
+		models.lostModels.GetComponent<Renderer>().material = resultsMat;
 		models.opponentLeftNotice = Layout.Text("OpponentLeft", prefab.transform, "Opponent left the match");
-		models.animator = prefab.AddComponent<Animator>();
 		return prefab;
 	}
 
@@ -132,8 +119,8 @@ public static class StadiumLayout
 	{
 		GameObject prefab = Layout.Prefab("GameSceneAssets");
 		GameSceneAssets assets = prefab.AddComponent<GameSceneAssets>();
-		assets.ball = Ball("Ball", prefab.transform, true);
-		assets.ballOpponent = Ball("BallOpponent", prefab.transform, false);
+		assets.ball = Ball("Ball", prefab.transform);
+		assets.ballOpponent = Ball("BallOpponent", prefab.transform);
 
 		assets.keeper = Layout.Add<Keeper>("Keeper", prefab.transform);
 		assets.keeper.transform.localPosition = new Vector3(0f, 0f, GoalZ);
@@ -149,7 +136,7 @@ public static class StadiumLayout
 		return prefab;
 	}
 
-	static Ball Ball(string name, Transform parent, bool playerBall)
+	static Ball Ball(string name, Transform parent)
 	{
 		GameObject go = Layout.Quad(name, parent);
 		go.transform.localPosition = new Vector3(0f, 0.11f, 0f);
@@ -157,7 +144,6 @@ public static class StadiumLayout
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<TrailRenderer>();
 		Ball ball = go.AddComponent<Ball>();
-		ball.playerBall = playerBall;
 		return ball;
 	}
 
@@ -165,7 +151,7 @@ public static class StadiumLayout
 	{
 		GameObject hips = Layout.Quad(name, parent);
 		hips.transform.localPosition = new Vector3(0f, 1f, 0f);
-		hips.GetComponent<Renderer>().sharedMaterial = uniform;
+		hips.GetComponent<Renderer>().material = uniform;
 		return hips.transform;
 	}
 
@@ -173,10 +159,10 @@ public static class StadiumLayout
 	{
 		GameObject prefab = Layout.Prefab("CoinFlipModels");
 		CoinFlipModels models = prefab.AddComponent<CoinFlipModels>();
-		models.coinFlipPlayerMat = Mat("CoinFlipPlayer");
-		models.coinFlipOpponentMat = Mat("CoinFlipOpponent");
-		Layout.Quad("PlayerCaptain", prefab.transform).GetComponent<Renderer>().sharedMaterial = models.coinFlipPlayerMat;
-		Layout.Quad("OpponentCaptain", prefab.transform).GetComponent<Renderer>().sharedMaterial = models.coinFlipOpponentMat;
+		models.coinFlipPlayerMat = Layout.Mat("CoinFlipPlayer");
+		models.coinFlipOpponentMat = Layout.Mat("CoinFlipOpponent");
+		Layout.Quad("PlayerCaptain", prefab.transform).GetComponent<Renderer>().material = models.coinFlipPlayerMat;
+		Layout.Quad("OpponentCaptain", prefab.transform).GetComponent<Renderer>().material = models.coinFlipOpponentMat;
 		models.refereeAnim = Layout.Add<CoinFlipAnim>("Referee", prefab.transform);
 		models.refereeAnim.gameObject.AddComponent<Animator>();
 		models.refereeAnim.coinFlipAnim = models.refereeAnim.gameObject.AddComponent<Animation>();

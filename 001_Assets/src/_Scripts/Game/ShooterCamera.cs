@@ -3,7 +3,6 @@ public static class ShooterCamera
 	public enum Animation
 	{
 		Idle = 0,
-		MoveAfterShot = 1,
 		Shoot = 2
 	}
 }

@@ -7,9 +7,7 @@ public class Uniforms
 	public Material shooterMat;
 	public Material keeperMat;
 
-	[System.NonSerialized]
 	public Texture2D playerTexture;
-	[System.NonSerialized]
 	public Texture2D opponentTexture;
 
 	public void Init(MatchInfo matchInfo)
