@@ -91,11 +91,11 @@ public class ChallengeTests
 		Assert.Equal(LevelMode.OnlyTimeMode, LevelController.Levels[34].levelMode);
 
 		Level tiny = LevelController.Levels[9];
-		Assert.Equal(new int[] { 625, 750, 750, 750, 750, 750, 0, 0, 1500 }, tiny.Reward);
+		Assert.Equal(new int[] { 625, 750, 750, 750, 750, 750, 0, 0, 1000 }, tiny.Reward);
 		Assert.Equal(new int[] { 0, 0, 0 }, new int[] { tiny.Copper, tiny.Silver, tiny.Gold });
 		Assert.Equal(new int[] { 100 }, LevelController.Levels[11].Reward);
 		Assert.Equal(new int[] { 1365, 1560, 1755 }, new int[] { LevelController.Levels[11].Copper, LevelController.Levels[11].Silver, LevelController.Levels[11].Gold });
-		Assert.Equal(new int[] { 4962, 5671, 6380 }, new int[] { LevelController.Levels[15].Copper, LevelController.Levels[15].Silver, LevelController.Levels[15].Gold });
+		Assert.Equal(new int[] { 3780, 4320, 4860 }, new int[] { LevelController.Levels[15].Copper, LevelController.Levels[15].Silver, LevelController.Levels[15].Gold });
 	}
 
 	[Fact]
@@ -115,11 +115,11 @@ public class ChallengeTests
 
 			log = game.Run(Shots("hit Stadium/Goal/Gate Ball trigger;hit Level/Can4 Ball trigger", "hit Level/MediumShield0 Ball"));
 			Assert.DoesNotContain("shields = 1", log);
-			Assert.Contains("Score \"3000\"", game.Run(score));
+			Assert.Contains("Score \"2000\"", game.Run(score));
 
 			log = game.Run(Shots("hit Level/MediumShield1 Ball", "hit Level/MediumShield2 Ball")) + game.Run("wait 1", "prefs");
 			Assert.Contains("Balls left: 0", game.Run("dump " + UI + "BallsLeft"));
-			Assert.Contains("Score \"3400\"", game.Run(score));
+			Assert.Contains("Score \"2400\"", game.Run(score));
 			Assert.DoesNotContain("[POWERUP]", log);
 			Assert.Contains("[Coins] Awarded 5", log);
 			Assert.Contains("i\ttrophy4\t0", log);

@@ -118,6 +118,7 @@ public class MatchRulesTests
 			ChampionshipInfo c = Play(ChampionshipInfo.CreateNew(2), 3, 0, 3, 0, 3, 0);
 			Assert.Equal(ChampionshipInfo.ChampionshipPhase.Quarter, c.phase);
 			Assert.False(c.eliminated);
+			Assert.Equal(0, c.playerLadderPos % 2);
 			Assert.Same(c.playerNation, c.quarter[c.playerLadderPos]);
 			Assert.Same(c.currentOpponent, c.quarter[Opposite(c.playerLadderPos)]);
 			Assert.Equal(8, c.quarter.Distinct().Count());
@@ -145,6 +146,10 @@ public class MatchRulesTests
 			Play(c, 1, 2);
 			Assert.True(c.eliminated);
 			Assert.Same(winner, c.semi[c.playerLadderPos]);
+			c = Play(ChampionshipInfo.CreateNew(2), 3, 0, 3, 0, 3, 0, 2, 1);
+			winner = c.currentOpponent;
+			Play(c, 1, 2);
+			Assert.Same(winner, c.final[c.playerLadderPos]);
 
 			c = Play(ChampionshipInfo.CreateNew(2), 0, 2, 0, 2, 0, 2);
 			Assert.Equal(ChampionshipInfo.ChampionshipPhase.Quarter, c.phase);

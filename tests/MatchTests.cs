@@ -50,12 +50,13 @@ public class MatchTests
 			Assert.Contains("[UI] Turn: player round 1 goal", log);
 			Assert.Contains("[ShotResult] Goal (shooter)", log);
 
-			log = game.Run("wait 2", "swipe 0 200 0.3", "wait 1.5", "hit Stadium/Goal/Miss Ball trigger", "wait 2");
-			Assert.Equal(2, Count(log, "[GC] Starting Turn"));
+			log = game.Run("wait 2", "swipe 0 200 0.3", "wait 1.5", "hit Stadium/Goal/Miss Ball trigger", "wait 0.9");
+			Assert.Equal(1, Count(log, "[GC] Starting Turn"));
 			Assert.Contains("[ShotResult] Miss (shooter)", log);
 
 			log = game.Run("tap UIPenalty(Clone)/Pause", "tap UIPenalty(Clone)/Menu/SwapRoles", "wait 1.2", "swipe -100 100 0.2", "wait 1.5", Save, "wait 2");
 			Assert.Contains("[UI] Swap roles", log);
+			Assert.Equal(2, Count(log, "[GC] Starting Turn"));
 			Assert.Contains("[Keeper] Dive to 0.5, 0.6", log);
 			Assert.Contains("[ShotResult] Save (keeper)", log);
 			Assert.Contains("[UI] Turn: opponent round 1 no goal", log);
@@ -127,6 +128,9 @@ public class MatchTests
 				"tap Menu/ChampLoadPane/Prompt/LoadButton", "wait 3");
 			Assert.Contains("[Global] Championship loaded as ukraine, phase Quarter", log);
 			Assert.Contains("Switch request to: ChampLadder", log);
+			game.Run("tap Menu/ChampLadderPane/BackButton", "wait 4", "tap Menu/MainPane/SingleButton", "wait 1", "tap Menu/MainPane/SingleSubmenu/ChampionshipButton", "wait 2",
+				"tap Menu/ChampLoadPane/Prompt/LoadButton", "wait 3");
+			Assert.Equal(1f, Engine.FindPath("Menu/ChampLadderPane/BackButton").GetComponent<Renderer>().material.color.a);
 
 			game.Run("send Menu DebugAdvanceChamp", "wait 3", "send Menu DebugAdvanceChamp", "wait 3");
 			log = game.Run("prefs", "tap Menu/ChampLadderPane/NextButton", "wait 8.5");
@@ -201,11 +205,13 @@ public class MatchTests
 			Assert.Contains("[UI] Resume", log);
 			Assert.Contains("[GC] Starting Turn 0 | Round 0", log);
 
-			Turn(game, Net, Save);
-			log = game.Run("tap UIPenalty(Clone)/Pause", "tap UIPenalty(Clone)/Menu/SwapRoles", "tap UIPenalty(Clone)/Menu/Restart", "wait 7.5");
+			game.Run("swipe 40 200 0.1", "wait 1", "swipe -100 100 0.2", "wait 1.5", Net, "wait 0.3");
+			log = game.Run("tap UIPenalty(Clone)/Pause", "tap UIPenalty(Clone)/Menu/SwapRoles", "tap UIPenalty(Clone)/Menu/Restart", "wait 2",
+				"tap UIPenalty(Clone)/Pause", "tap UIPenalty(Clone)/Menu/Restart", "wait 7.5");
 			Assert.Contains("[Host] tap missed UIPenalty(Clone)/Menu/SwapRoles (inactive)", log);
 			Assert.Contains("[UI] Restart", log);
 			Assert.Contains("[GC] Init Match", log);
+			Assert.Equal(1, Count(log, "[GC] Starting Turn"));
 			Assert.Contains("[GC] Starting Turn 0 | Round 0", log);
 			Turn(game, Net, Net);
 			Assert.Contains("round 1 goal", game.Log.Substring(game.Log.LastIndexOf("[UI] Restart")));

@@ -65,8 +65,9 @@ public class MultiplayerTests
 			Assert.Contains("[UI] Turn: opponent round 1 no goal", log);
 			Assert.Contains("opponent: Textures/Uniforms/grecja_home", game.Run(GC + "RefreshUniforms 9"));
 			Assert.Contains("OpponentName \"Greece\"", game.Run("dump " + UI + "MatchStatus"));
-			log = game.Run(GC + "Results 0.1.0.1.1.0", "wait 0.5", GC + "Ready", "wait 0.5", "dump " + UI + "BetsPopup", "prefs");
+			log = game.Run(GC + "Results 0.1.0.1.1.0", "wait 0.5", GC + "Ready", "wait 0.5", "dump " + UI + "BetsPopup", "dump " + UI + "ResultsPane", "prefs");
 			Assert.Contains("[UI] Results: 1-0", log);
+			Assert.Contains("Coins \"+15\"", log);
 			Assert.Contains("BetValue \"50\"\n  IsAccepted \"You won!\"", log);
 			Assert.Contains("Currency\t1065", log);
 			Assert.DoesNotContain("Forfeiting", game.Run("send _GameController OnApplicationPause true"));
@@ -154,6 +155,14 @@ public class MultiplayerTests
 			Assert.Contains("[ResultsModels] Won", log);
 			Assert.DoesNotContain("Forfeiting", log);
 			Assert.True(Game.Active("UIChallenge(Clone)/ResultsPane"));
+			Assert.Equal(0, Global.Currency);
+		}
+
+		using (Game game = new Game())
+		{
+			Start(game, 1);
+			string log = game.Run(ChallengeState(5, 3, 3, "0:30", "10"), GC + "Results", "wait 0.5");
+			Assert.Contains("[ResultsModels] Lost", log);
 			Assert.Equal(0, Global.Currency);
 		}
 	}

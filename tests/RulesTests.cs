@@ -81,6 +81,7 @@ public class RulesTests
 			AchievementsController.challenge[3].IsUnlocked = false;
 			AchievementsController.other[1].IsUnlocked = false;
 			AchievementsController.other[0].IsUnlocked = true;
+			PlayerPrefs.SetString("PenaltyAchievements", "1:0:");
 			AchievementsController.LoadAchievements();
 			Assert.True(AchievementsController.challenge[3].IsUnlocked);
 			Assert.True(AchievementsController.other[1].IsUnlocked);

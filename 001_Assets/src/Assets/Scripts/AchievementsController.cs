@@ -177,7 +177,7 @@ public class AchievementsController : MonoBehaviour {
 			for(int i=0; i<penalty.Length; i++)
 			{
 				if(i >= array.Length)
-					return;
+					break;
 
 				if(array[i] == "1")
 					penalty[i].IsUnlocked = true;
@@ -193,7 +193,7 @@ public class AchievementsController : MonoBehaviour {
 			for(int i=0; i<challenge.Length; i++)
 			{
 				if(i >= array.Length)
-					return;
+					break;
 				
 				if(array[i] == "1")
 					challenge[i].IsUnlocked = true;
@@ -209,7 +209,7 @@ public class AchievementsController : MonoBehaviour {
 			for(int i=0; i<other.Length; i++)
 			{
 				if(i >= array.Length)
-					return;
+					break;
 				
 				if(array[i] == "1")
 					other[i].IsUnlocked = true;

@@ -202,7 +202,7 @@ public class GameControllerPenaltyMP : GameControllerPenalty {
 				resultsModels.Enable(true);
 				//WON_MATCH_COINS_AWARD: Modify won match coins award in the folowing lines, if required:
 				Global.Currency += 15;
-				ui.resultsPane.coinsAward.AwardPlayer(5);
+				ui.resultsPane.coinsAward.AwardPlayer(15);
 				ui.betsPopup.BetWon();
 			}
 			else {

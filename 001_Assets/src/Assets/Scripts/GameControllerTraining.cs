@@ -19,12 +19,13 @@ public class GameControllerTraining : GameControllerPenalty {
 	public override void SwapRolesAndRestart() {
 		SwapRoles();
 
-		//WARNING: These 2 lines are required to prevent the FinishTurnWithSlider() and LaunchRandomBall() actions
+		//WARNING: These 3 lines are required to prevent the FinishTurnWithSlider(), FinishTurn() and LaunchRandomBall() actions
 		//from being called twice right after swapping persons in the Training Mode.
 		//That (in single shots) caused one inbetween reset, which in
 		//consequence caused showing wrong (the opposite) role and the font+camera appeared wrong.
 		CancelInvoke("LaunchRandomBall");
 		CancelInvoke("FinishTurnWithSlider");
+		CancelInvoke("FinishTurn");
 
 		FinishTurn();				//FinishTurn() must be called here explicitly - using 'SwipeCancelled()'
 										//to launch FinishTurn() does not work correctlt (FinishTurn() call fails)

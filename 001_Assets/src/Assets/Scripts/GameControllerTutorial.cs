@@ -163,7 +163,7 @@ public class GameControllerTutorial : GameControllerPenalty {
 	/////////////////////////////////BALL EVENTS/////////////////////////////////////
 
 	protected override void BallHitGoal() {
-		if(shotResult == ShotResult.InProgress || shotResult == ShotResult.Save
+		if(shotResult == ShotResult.InProgress
 		   || shotResult == ShotResult.Gate || shotResult == ShotResult.TryAgain) {
 			Debug.Log("[GC] BallHit:GOAL");
 			if(stage < 1) {

@@ -6,7 +6,7 @@ using UnityEngine;
  */
 public class Nations
 {
-	public static readonly int count = 70;
+	public static readonly int count = 64;
 	public static Nationality[] GetNations()
 	{
 		return new Nationality [] {

@@ -20,7 +20,7 @@ public class SwipeInfo
 	
 	public static SwipeInfo FromString(string swipeString)
 	{
-		byte[] bytes = Encoding.UTF8.GetBytes(swipeString);
+		byte[] bytes = Encoding.GetEncoding(28591).GetBytes(swipeString);
 		
 		float vecX = System.BitConverter.ToSingle(bytes, 0);
 		float vecY = System.BitConverter.ToSingle(bytes, 4);
@@ -36,7 +36,7 @@ public class SwipeInfo
 		System.BitConverter.GetBytes(vector.y).CopyTo(bytes, 4);
 		System.BitConverter.GetBytes(time).CopyTo(bytes, 8);
 		
-		return Encoding.UTF8.GetString(bytes);
+		return Encoding.GetEncoding(28591).GetString(bytes);
 	}
 	
 	public override string ToString()

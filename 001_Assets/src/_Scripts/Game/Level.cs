@@ -195,7 +195,7 @@ public class Level
             else if (obstacles[i] == ObstacleType.Can)
             {
                 scale[i] = NormalCan;
-                if (delegates == null)     //no movements, static
+                if (delegates == null || delegates[i] == null)     //no movements, static
                 {
                     reward[i] = rCanN;
                 }

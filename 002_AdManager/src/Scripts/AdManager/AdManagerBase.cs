@@ -201,7 +201,7 @@ namespace MIVEFEN.MoPubLib
             if (MoPub.IsInterstitialReady())
             {
                 interstitialShown = true;
-                ShowInterstitial(Parameters.ingameInterstitialAdUnitId);
+                ShowInterstitial(Parameters.entryInterstitialAdUnitId);
             }
 
             return interstitialShown;

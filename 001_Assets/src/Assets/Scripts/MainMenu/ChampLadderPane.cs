@@ -27,6 +27,7 @@ public class ChampLadderPane : MMPane {
 		FillFlags();
 
 		iTween.FadeTo(nextLD, iTween.Hash("alpha",1,"time",0.5f));
+		iTween.FadeTo(backLD, iTween.Hash("alpha",1,"time",0.5f));
 		iTween.MoveTo(ladderBarUp, iTween.Hash("position",new Vector3(-23.95049f,60.90917f,371.3769f),"time",0.5f));
 		iTween.FadeTo(ladderFinals, iTween.Hash("alpha",1,"time",0.5f,"delay",0.5f));
 		iTween.ScaleTo(ladderBG, iTween.Hash("scale",new Vector3(250,41.99871f,0.06391574f),"time",0.8f,"delay",0.3f,"easetype","easeOutBack"));

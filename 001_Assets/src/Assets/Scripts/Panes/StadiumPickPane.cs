@@ -100,7 +100,7 @@ public class StadiumPickPane : MMPane
 			"time", 0.8f, "delay", 0.5f, "easetype", "easeOutBack"));
 		
 		iTween.FadeTo (barsSS, iTween.Hash ("alpha", 0, "time", 0.3f, "delay", 0.5f));
-		iTween.ScaleTo(barsSS, iTween.Hash("scale",new Vector3(-25.98751f,-101.1768f,0), 
+		iTween.ScaleTo(barsSS, iTween.Hash("scale",new Vector3(45.85310f,0,0.03922422f), 
 			"time", 0.8f, "delay", 0.6f, "easetype", "easeOutBack"));
 		
 		int j = 0;

@@ -453,7 +453,7 @@ public class MMControl : MonoBehaviour
 			int nationNumPicked = int.Parse(nationAndVariant[0]);
 			if (selectedNation == nationNumPicked || mpPendingPlayerNation == nationNumPicked)
 			{
-				if (selectedNation == 0)
+				if (selectedNation == 0 || mpPendingPlayerNation == 0)
 					mpOpponentSelectedNation = 1;
 				else
 					mpOpponentSelectedNation = 0;

@@ -37,7 +37,7 @@ public class SeriTest : MonoBehaviour
 	{
 		string[] strings = stateString.Split( '.' );
 		
-		for( int i = 0; i < strings.Length - 2; ++i ) {
+		for( int i = 0; i < strings.Length - 1; ++i ) {
 			armatureStructure[i].DeserializeLocal( strings[i] );
 		}
 		

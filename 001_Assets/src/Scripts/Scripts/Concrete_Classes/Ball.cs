@@ -149,9 +149,9 @@ public class Ball : MonoBehaviour
 
 	public void Pause()
 	{
-		rb.isKinematic = true;
 		velocity = rb.velocity;
 		angVelocity = rb.angularVelocity;	
+		rb.isKinematic = true;
 	}
 
 	public void Resume()

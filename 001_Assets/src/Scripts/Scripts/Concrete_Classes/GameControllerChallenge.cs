@@ -95,6 +95,7 @@ public class GameControllerChallenge : GameControllerBase
 		isReadyForSwipe = false;
         Debug.Log("isReadyForSwipe = false 01");
         score = 0;
+		minionScore = 0;
 		restartFromUI = false;
 		gateHit = false;
 		turnEnded = false;

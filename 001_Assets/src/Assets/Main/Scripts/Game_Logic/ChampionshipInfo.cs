@@ -383,6 +383,8 @@ public class ChampionshipInfo {
 		ArrayList al = new ArrayList(groupTeams);
 		al.Sort();
 		ChampGroupTeam[] groupPlacement = al.ToArray(typeof(ChampGroupTeam)) as ChampGroupTeam[];
+		playerPlace = groupPlacement[0].isPlayer ? 0 : 1;
+		opponentPlace = 1 - playerPlace;
 		if (!groupPlacement[0].isPlayer && !groupPlacement[1].isPlayer) {
 			eliminated = true;
 			groupWinner = groupPlacement[0].nation;
@@ -456,7 +458,7 @@ public class ChampionshipInfo {
 
 	public void BuildFinalLadder() {
 		playerLadderPos /= 2;
-		final[playerLadderPos] = playerNation;
+		final[playerLadderPos] = eliminated ? currentOpponent : playerNation;
 		if (playerLadderPos == 0) {
 			final[1] = UnityEngine.Random.Range(0, 2) == 0 ? semi[2] : semi[3];
 			currentOpponent = final[1];

@@ -76,7 +76,7 @@ public class SPResultPane : MonoBehaviour
 		{
 			goalsPlayer.text = score.ToString();
 			goalsOpponent.text = opponentScore.ToString();
-			if(score >= opponentScore)
+			if(score > opponentScore)
 				result.material = resultWinMat;
 			else
 				result.material = resultLoseMat;
@@ -85,12 +85,13 @@ public class SPResultPane : MonoBehaviour
 		{
 			goalsPlayer.text = opponentScore.ToString();
 			goalsOpponent.text = score.ToString();
-			if(score <= opponentScore)
+			if(score < opponentScore)
 				result.material = resultWinMat;
 			else
 				result.material = resultLoseMat;
 		}
 
+		goalsOpponent.gameObject.SetActive(true);
 		goalsOpponentLabel.SetActive(true);
 		result.gameObject.SetActive(true);
 

@@ -133,9 +133,6 @@ public class UIControl : MonoBehaviour
 		Debug.Log("[UI] Restart");
 		menu.SetActive(false);
 		swipeControl.enabled = true;
-		control.CancelInvoke("CoinFlipFinished");
-		control.CancelInvoke("FinishTurnWithSlider");
-		control.CancelInvoke("FinishTurn");
 		control.Reset();
 		control.RestartMatch();
 	}

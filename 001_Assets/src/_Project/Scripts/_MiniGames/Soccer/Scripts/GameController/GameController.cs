@@ -164,7 +164,8 @@ public class GameControllerPenalty : GameControllerBase {
 		SwapRoles();
 		CancelInvoke("LaunchRandomBall");
 		CancelInvoke("FinishTurnWithSlider");
-		FinishTurn();
+		CancelInvoke("FinishTurn");
+		StartTurn();
 		Reset();
 	}
 
@@ -256,6 +257,9 @@ public class GameControllerPenalty : GameControllerBase {
 		timescaleInterpolator.Stop();
 		CancelInvoke("TurnTimeout");
 		CancelInvoke("LaunchRandomBall");
+		CancelInvoke("CoinFlipFinished");
+		CancelInvoke("FinishTurnWithSlider");
+		CancelInvoke("FinishTurn");
 		CoinFlipPlay();
 	}
 	

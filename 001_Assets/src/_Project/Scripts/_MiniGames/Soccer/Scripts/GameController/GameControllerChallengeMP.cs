@@ -219,7 +219,7 @@ public class GameControllerChallengeMP : GameControllerChallenge {
 		}
 		
 		if(!opponentForfeited) {
-				if(score >= minionScore) {
+				if(score > minionScore) {
 					resultsModels.Enable(true);
 					ui.betsPopup.BetWon();
 					Global.Currency += 15;
