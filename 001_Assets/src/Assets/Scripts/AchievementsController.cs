@@ -89,7 +89,7 @@ public class AchievementsController : MonoBehaviour {
 
 		foreach(Achievement ach in array)
 		{
-			GameObject prefab = Instantiate(achievementPrefab) as GameObject;
+			GameObject prefab = Instantiate(achievementPrefab);
 			AchievementPrefab temp = prefab.GetComponent<AchievementPrefab>();
 			temp.closeButton.SetActive(false);
 			temp.achievementName.text = ach.AchievementName;
@@ -223,7 +223,7 @@ public class AchievementsController : MonoBehaviour {
 	public static void UnlockAchievement(Achievement achievement)
 	{
 		GameObject obj = Resources.Load("Prefabs/Achievement") as GameObject;
-		GameObject prefab = Instantiate(obj) as GameObject;
+		GameObject prefab = Instantiate(obj);
 		prefab.transform.parent = null; 
 		prefab.transform.localScale = Vector3.zero;
 		AchievementPrefab temp = prefab.GetComponent<AchievementPrefab>();

@@ -78,7 +78,7 @@ public class GameControllerTutorial : GameControllerPenalty {
 	}
 
 	private void Stage0() {
-		finger = Instantiate(fingerPrefab) as Transform;
+		finger = Instantiate(fingerPrefab);
 		finger.parent = ball.transform;
 		finger.localPosition = new Vector3(-1, 1, 2);
 		finger.localScale = Vector3.one * 4;
@@ -92,7 +92,7 @@ public class GameControllerTutorial : GameControllerPenalty {
 	}
 
 	private void Stage1() {
-		fade = Instantiate(fadePrefab) as GameObject;
+		fade = Instantiate(fadePrefab);
 		fade.SetActive(true);
 		Transform shadow = fade.transform.GetChild(0);
 		iTween.MoveBy(shadow.gameObject, iTween.Hash("amount", new Vector3(-0.1f, 0, 0), 
@@ -120,7 +120,7 @@ public class GameControllerTutorial : GameControllerPenalty {
 		LaunchBall(new Vector2(50, 120), 0.2f);
 		
 		if(finger == null) {
-			finger = Instantiate(fingerPrefab) as Transform;
+			finger = Instantiate(fingerPrefab);
 		
 			finger.parent = keeper.transform;
 			finger.localPosition = new Vector3(1.5f, 1.5f, -2);

@@ -53,7 +53,7 @@ public class Initializator : MonoBehaviour
     void SetupGameController()
     {
         resultsObject = Instantiate(resultsModelsPrefab, resultsModelsAnchor.position, resultsModelsAnchor.rotation) as GameObject;
-        gameSceneObject = Instantiate(gameSceneAssetsPrefab) as GameObject;
+        gameSceneObject = Instantiate(gameSceneAssetsPrefab);
         coinFlipModelsObject = Instantiate(coinFlipModelsPrefab, coinFlipAnchor.position, coinFlipAnchor.rotation) as GameObject;
 		gameSceneScript = gameSceneObject.GetComponent<GameSceneAssets>();
 
@@ -87,7 +87,7 @@ public class Initializator : MonoBehaviour
     {
         GameControllerChallenge control = controlObject.AddComponent<GameControllerChallenge>();
 
-        GameObject uiObject = Instantiate(uiChallengePrefab) as GameObject;
+        GameObject uiObject = Instantiate(uiChallengePrefab);
         SPUIControl ui = uiObject.GetComponent<SPUIControl>();
 
 		LevelController lc = levelObject.AddComponent<LevelController>();
@@ -141,7 +141,7 @@ public class Initializator : MonoBehaviour
     {
         GameControllerChallengeMP control = controlObject.AddComponent<GameControllerChallengeMP>();
 
-        GameObject uiObject = Instantiate(uiChallengePrefab) as GameObject;
+        GameObject uiObject = Instantiate(uiChallengePrefab);
         SPUIControl ui = uiObject.GetComponent<SPUIControl>();
 
 		LevelController lc = levelObject.AddComponent<LevelController>();
@@ -198,7 +198,7 @@ public class Initializator : MonoBehaviour
     {
         GameControllerPenalty control = controlObject.AddComponent<GameControllerPenalty>();
 
-        GameObject uiObject = Instantiate(uiPenaltyPrefab) as GameObject;
+        GameObject uiObject = Instantiate(uiPenaltyPrefab);
         UIControl ui = uiObject.GetComponent<UIControl>();
 		
 		ui.control = control;
@@ -235,7 +235,7 @@ public class Initializator : MonoBehaviour
     {
         GameControllerPenaltyMP control = controlObject.AddComponent<GameControllerPenaltyMP>();
         
-        GameObject uiObject = Instantiate(uiPenaltyPrefab) as GameObject;
+        GameObject uiObject = Instantiate(uiPenaltyPrefab);
         UIControl ui = uiObject.GetComponent<UIControl>();
 		
 		ui.control = control;
@@ -274,7 +274,7 @@ public class Initializator : MonoBehaviour
     {
         GameControllerTraining control = controlObject.AddComponent<GameControllerTraining>();
         
-        GameObject uiObject = Instantiate(uiPenaltyPrefab) as GameObject;
+        GameObject uiObject = Instantiate(uiPenaltyPrefab);
         UIControl ui = uiObject.GetComponent<UIControl>();
 		
 		ui.control = control;
@@ -312,7 +312,7 @@ public class Initializator : MonoBehaviour
     {
         GameControllerTutorial control = controlObject.AddComponent<GameControllerTutorial>();
 
-        GameObject uiObject = Instantiate(uiPenaltyPrefab) as GameObject;
+        GameObject uiObject = Instantiate(uiPenaltyPrefab);
         UIControl ui = uiObject.GetComponent<UIControl>();
 
         ui.control = control;

@@ -36,9 +36,9 @@ public class ShadowController : MonoBehaviour
 		Transform obj;
 		
 		if(largeShadow){
-			obj = Instantiate(playerShadow) as Transform;
+			obj = Instantiate(playerShadow);
 		}else{
-			obj = Instantiate(ballShadow) as Transform;
+			obj = Instantiate(ballShadow);
 		}
 		
 		obj.parent = transform;

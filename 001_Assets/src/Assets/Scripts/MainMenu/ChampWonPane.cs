@@ -15,7 +15,7 @@ public class ChampWonPane : MMPane {
 	public override void Show(string nextAction, string previousAction, string cancelAction) {
 		base.Show(nextAction, previousAction, cancelAction);		
 		
-		cup = (GameObject)GameObject.Instantiate(cups[Global.unlockedTrophy]);
+		cup = GameObject.Instantiate(cups[Global.unlockedTrophy]);
 		cup.transform.parent = transform;
 		cup.GetComponent<Cup>().sign.SetActive(false);
 		cup.transform.localScale = Vector3.one;

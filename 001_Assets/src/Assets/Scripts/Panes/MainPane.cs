@@ -28,7 +28,7 @@ public class MainPane : MMPane
 		
 		if(Global.unlockedTrophy >= 0 && Global.unlockedTrophy < trophies.Length)
 		{
-			var newTrophy = (GameObject)Instantiate(trophies[Global.unlockedTrophy]);
+			var newTrophy = Instantiate(trophies[Global.unlockedTrophy]);
     		
 			newTrophy.transform.parent = trophy.transform;
 			newTrophy.transform.localPosition = Vector3.zero;

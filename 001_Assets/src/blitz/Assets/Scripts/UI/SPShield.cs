@@ -64,7 +64,7 @@ public class SPShield : MonoBehaviour
                 shieldHit.Play();
 
                 ShowText(boosterActive ? 2 * reward : reward, false);
-                mr.material = Instantiate(shieldMat) as Material;
+                mr.material = Instantiate(shieldMat);
 
                 if (control.levelController.currentLevelMode == LevelMode.OnlyTimeMode)
                      Invoke("RestartMat", 3f);
@@ -92,7 +92,7 @@ public class SPShield : MonoBehaviour
                 control.IncreaseMinionScore(boosterActive ? 2 * reward : reward);
                                 
                 ShowText(boosterActive ? 2*reward : reward, true);
-                mr.material = Instantiate(shieldMat) as Material;
+                mr.material = Instantiate(shieldMat);
 
                 if (control.levelController.currentLevelMode == LevelMode.OnlyTimeMode)
                     Invoke("RestartMat", 3f);
@@ -122,7 +122,7 @@ public class SPShield : MonoBehaviour
                         
             shieldHit.Play();
             ShowText(boosterActive ? 2 * reward : reward, false);
-            mr.material = Instantiate(shieldMat) as Material;
+            mr.material = Instantiate(shieldMat);
 
             if (control.levelController.currentLevelMode == LevelMode.OnlyTimeMode)
                 Invoke("RestartMat", 3f);
@@ -145,7 +145,7 @@ public class SPShield : MonoBehaviour
                 isActive = false;
 
                 ShowText(reward, true);
-                mr.material = Instantiate(shieldMat) as Material;
+                mr.material = Instantiate(shieldMat);
 
                 if (control.levelController.currentLevelMode == LevelMode.OnlyTimeMode)
                     Invoke("RestartMat", 3f);
@@ -158,7 +158,7 @@ public class SPShield : MonoBehaviour
     void ShowText(int amount, bool opponent)
     {
 
-        Transform pointsRef = Instantiate(points) as Transform;
+        Transform pointsRef = Instantiate(points);
         if (amount > 0)
             pointsRef.GetComponent<TextMesh>().text = "+" + amount.ToString();
         else

@@ -15,7 +15,7 @@ public class GameControllerChallengeMP : GameControllerChallenge {
 		
 		AchievementsController.UnlockAchievement (TypeOfAchievement.Other, "Try to catch me!");
 		ui.Init(this.matchInfo);
-		shadowController = (ShadowController)GetComponentInChildren<ShadowController>();
+		shadowController = GetComponentInChildren<ShadowController>();
 
 		resultsMaterial.mainTexture = matchInfo.player.GetUniformTexture();
 
