@@ -98,7 +98,7 @@ public class NationPickPages : MonoBehaviour
 		for (int i = 0; i < nationPicks.Length; i++)
 		{
 
-			if (currentPage == 5 && i >= 4)
+			if (currentPage == totalPages-1 && i >= 4)
 			{
 
 				nationPicks[i].gameObject.SetActive(false);

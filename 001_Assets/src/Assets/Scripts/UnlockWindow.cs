@@ -43,7 +43,7 @@ public class UnlockWindow : MonoBehaviour
 		this.unlockType = unlockType;
 		this.itemNum = itemNum;
 		
-		if(unlockType == 0)
+		if(unlockType == UnlockableType.Team)
 		{
 			typeTM.text = "team";
 			currentPrice = 200;
@@ -79,7 +79,7 @@ public class UnlockWindow : MonoBehaviour
 	public void UnlockAction ()
 	{
 		
-		if(unlockType == 0)
+		if(unlockType == UnlockableType.Team)
 		{
 			Unlockables.UnlockTeam(itemNum);
 			pickPages.UnloadPage();

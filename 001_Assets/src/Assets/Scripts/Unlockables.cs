@@ -5,7 +5,6 @@ public static class Unlockables
 {
 	const string UNLOCKED_TEAM = "UnlockedTeam";
 	const string UNLOCKED_STADIUM = "UnlockedStadium";
-	const int TEAM_COUNT = 64;
 	const int STADIUM_COUNT = 4;
 	const int FREE_TEAMS = 16;
 	const int FREE_STADIUMS = 1;
@@ -16,7 +15,7 @@ public static class Unlockables
 
 	public static bool[] teams
 	{
-		get { return Load(UNLOCKED_TEAM, TEAM_COUNT, FREE_TEAMS); }
+		get { return Load(UNLOCKED_TEAM, Nations.count, FREE_TEAMS); }
 	}
 
 	public static bool[] stadiums

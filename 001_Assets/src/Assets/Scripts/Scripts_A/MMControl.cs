@@ -275,7 +275,7 @@ public class MMControl : MonoBehaviour
 	{
 		ChampionshipInfo c = Global.championship;
 		if (c !=null){
-			if (c.phase == 0) {
+			if (c.phase == ChampionshipInfo.ChampionshipPhase.GroupStage) {
 				Game();
 			} else {
 				SwitchToPane(Pane.ChampLadder);
@@ -298,7 +298,7 @@ public class MMControl : MonoBehaviour
 	
 	public void LoadChampionship()
 	{
-		if (Global.championship.phase == 0)
+		if (Global.championship.phase == ChampionshipInfo.ChampionshipPhase.GroupStage)
 		{
 			SwitchToPane(Pane.ChampGroup);
 		}

@@ -301,15 +301,15 @@ public class GameControllerChallenge : GameControllerBase
             }			
         }
 		
-		if (Global.unlockedChallenge == 11)
+		if (Global.unlockedChallenge == Global.challengesInMode)
 		{
 			AchievementsController.UnlockAchievement(TypeOfAchievement.Challenge, "Balls of fury");
 		}
-		else if (Global.unlockedChallenge == 22)
+		else if (Global.unlockedChallenge == 2 * Global.challengesInMode)
 		{
 			AchievementsController.UnlockAchievement(TypeOfAchievement.Challenge, "Hurry up!");
 		}
-		else if (Global.unlockedChallenge == 33)
+		else if (Global.unlockedChallenge == 3 * Global.challengesInMode)
 		{
 			AchievementsController.UnlockAchievement(TypeOfAchievement.Challenge, "Great success!");
 		}

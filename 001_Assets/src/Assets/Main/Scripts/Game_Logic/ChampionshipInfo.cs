@@ -64,7 +64,7 @@ public class ChampionshipInfo {
 	}
 
 	public static bool CanLoad() {
-		return PlayerPrefs.GetInt("IsChampSaved") == 1;
+		return PlayerPrefs.GetInt(PrefsConstants.CHAMP_SAVED) == 1;
 	}
 
 	public void SetPlayerNation(int num) {
@@ -194,7 +194,7 @@ public class ChampionshipInfo {
 	}
 
 	public void Save() {
-		PlayerPrefs.SetInt("IsChampSaved", 1);
+		PlayerPrefs.SetInt(PrefsConstants.CHAMP_SAVED, 1);
 		PlayerPrefs.SetInt("CurrentPhase", (int)phase);
 		PlayerPrefs.SetInt("PlayerLadderPos", playerLadderPos);
 		PlayerPrefs.SetInt("PlayerNation", playerNation.num);
@@ -272,7 +272,7 @@ public class ChampionshipInfo {
 	}
 
 	public void Load() {
-		if (PlayerPrefs.GetInt("IsChampSaved") == 1) {
+		if (PlayerPrefs.GetInt(PrefsConstants.CHAMP_SAVED) == 1) {
 			Global.championship = new ChampionshipInfo();
 			phase = (ChampionshipPhase)PlayerPrefs.GetInt("CurrentPhase");
 			playerLadderPos = PlayerPrefs.GetInt("PlayerLadderPos");
@@ -355,7 +355,7 @@ public class ChampionshipInfo {
 
 	public static void Clear() {
 		PlayerPrefs.DeleteKey("CurrentPhase");
-		PlayerPrefs.SetInt("IsChampSaved", 0);
+		PlayerPrefs.SetInt(PrefsConstants.CHAMP_SAVED, 0);
 	}
 
 	public Nationality GetRandomNation() {

@@ -174,7 +174,7 @@ public class MatchInfo {
 
 	public static MatchInfo NewMpChallengeMatch(string matchData) {
 		int stadiumNum = 2;
-		int challengeNum = 3*10+4;
+		int challengeNum = 34;
 		Nationality n1 = Global.nations[int.Parse(matchData.Substring(2,2))];
 		Nationality n2 = Global.nations[int.Parse(matchData.Substring(4,2))];
 		MatchInfo mi = new MatchInfo(n1, n2, stadiumNum, challengeNum);

@@ -271,7 +271,7 @@ public class SPUIControl : MonoBehaviour
 
         if (levelController.currentLevelMode != LevelController.Levels[Global.matchInfo.challengeNum + 1].levelMode)
         {
-            if (Global.matchInfo.challengeNum + 1 >= 33)
+            if (Global.matchInfo.challengeNum + 1 >= 3 * Global.challengesInMode)
             {
                 QuitToMainActionOrg();
             }
@@ -298,7 +298,7 @@ public class SPUIControl : MonoBehaviour
         }
         else
         {
-            if (Global.matchInfo.challengeNum + 1 >= 33)
+            if (Global.matchInfo.challengeNum + 1 >= 3 * Global.challengesInMode)
             {
                 QuitToMainActionOrg();
             }

@@ -385,7 +385,7 @@ public class GameControllerPenalty : GameControllerBase {
 			if(matchInfo.HasPlayerWon()) {
 				AchievementsController.UnlockAchievement (TypeOfAchievement.Penalty, "Did I win?");
 				
-				if(matchInfo.round > 5) {
+				if(matchInfo.round > roundNum) {
 					AchievementsController.UnlockAchievement (TypeOfAchievement.Penalty, "Hope smasher");
 				}
 				if(matchInfo.opponentGoals == 0) {
@@ -440,7 +440,7 @@ public class GameControllerPenalty : GameControllerBase {
 		ball.Reset();
 		keeper.Reset();
 		shooter.Reset();
-		cams.ShooterCamPlay(0);
+		cams.ShooterCamPlay((int)ShooterCamera.Animation.Idle);
 		CancelInvoke("ShootAfterDelay");
 	}
 
@@ -532,7 +532,7 @@ public class GameControllerPenalty : GameControllerBase {
 	void ShootAfterDelay() {
 		ball.Fire(lastShotInfo);
 		audioControl.PlayKick();
-		cams.ShooterCamPlay(2);
+		cams.ShooterCamPlay((int)ShooterCamera.Animation.Shoot);
 
 		if(currentRole == GameRole.Keeper) {
 			if (!keeper.moved) {
