@@ -143,8 +143,7 @@ public static class StadiumLayout
 		go.AddComponent<SphereCollider>();
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<TrailRenderer>();
-		Ball ball = go.AddComponent<Ball>();
-		return ball;
+		return go.AddComponent<Ball>();
 	}
 
 	static Transform Player(string name, Transform parent, Material uniform)

@@ -41,8 +41,6 @@ public class SwipeInfo
 	
 	public override string ToString()
 	{
-		string methodName = "[SwipeInfo] (" + vector.x + "," + vector.y + ") in " + time;
-		
-		return methodName;
+		return "[SwipeInfo] (" + vector.x + "," + vector.y + ") in " + time;
 	}
 }

@@ -36,9 +36,7 @@ public static class TransformExtensions
 	
 	public static string SerializeLocal(this Transform transform)
 	{
-		string serialized = string.Empty;
-		
-		serialized = SerializePositionLocal( transform );
+		string serialized = SerializePositionLocal( transform );
 		
 		serialized += SerializeRotationLocal( transform );
 		

@@ -478,7 +478,6 @@ public class ChampionshipInfo {
 	}
 
 	public MatchInfo InitNextMatch() {
-		MatchInfo info = Global.matchInfo = MatchInfo.NewChampMatch(playerNation, currentOpponent);
-		return info;
+		return Global.matchInfo = MatchInfo.NewChampMatch(playerNation, currentOpponent);
 	}
 }

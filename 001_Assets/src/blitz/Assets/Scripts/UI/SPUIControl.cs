@@ -318,11 +318,8 @@ public class SPUIControl : MonoBehaviour
     }
 
 
-    public void SetTimer(int min, int sec)
+    public void SetTimer(int minutes, int seconds)
     {
-
-        int minutes = min;
-        int seconds = sec;
 
         if (seconds > 9)
             timeControl.text = minutes.ToString() + ":" + seconds.ToString();

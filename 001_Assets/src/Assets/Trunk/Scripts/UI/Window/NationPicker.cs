@@ -48,15 +48,13 @@ public class NationPicker : MonoBehaviour
 			GetComponent<Renderer>().material.mainTexture = 
 				curNation.GetFlagTexture();
 
-			bool activate = true;
-			GetComponent<Collider>().enabled = activate;
-			GetComponent<Renderer>().enabled = activate;
+			GetComponent<Collider>().enabled = true;
+			GetComponent<Renderer>().enabled = true;
 		}
 		else
 		{
-			bool deactivate = false;
-			GetComponent<Collider>().enabled = deactivate;
-			GetComponent<Renderer>().enabled = deactivate;
+			GetComponent<Collider>().enabled = false;
+			GetComponent<Renderer>().enabled = false;
 		}
 	}
 	
