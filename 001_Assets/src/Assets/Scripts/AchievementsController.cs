@@ -90,20 +90,20 @@ public class AchievementsController : MonoBehaviour {
 		foreach(Achievement ach in array)
 		{
 			GameObject prefab = Instantiate(achievementPrefab);
-			AchievementPrefab temp = prefab.GetComponent<AchievementPrefab>();
-			temp.closeButton.SetActive(false);
-			temp.achievementName.text = ach.AchievementName;
-			temp.description.text = ach.Description;
-			temp.icon.material = mat;
-			temp.isUnlocked = ach.IsUnlocked;
+			AchievementPrefab view = prefab.GetComponent<AchievementPrefab>();
+			view.closeButton.SetActive(false);
+			view.achievementName.text = ach.AchievementName;
+			view.description.text = ach.Description;
+			view.icon.material = mat;
+			view.isUnlocked = ach.IsUnlocked;
 			if(ach.IsUnlocked)
 			{
-				temp.tick.SetActive(true);
-				temp.tick.transform.position = new Vector3(temp.tick.transform.position.x, temp.tick.transform.position.y, transform.parent.position.z - 0.01f);
+				view.tick.SetActive(true);
+				view.tick.transform.position = new Vector3(view.tick.transform.position.x, view.tick.transform.position.y, transform.parent.position.z - 0.01f);
 			}
 			else
 			{
-				temp.tick.SetActive(false);
+				view.tick.SetActive(false);
 			}
 			Debug.Log("[AchievementsController] "+ ach.AchievementName + " is unlocked: " + ach.IsUnlocked);
 			prefab.transform.parent = bars; 
@@ -226,13 +226,13 @@ public class AchievementsController : MonoBehaviour {
 		GameObject prefab = Instantiate(obj);
 		prefab.transform.parent = null; 
 		prefab.transform.localScale = Vector3.zero;
-		AchievementPrefab temp = prefab.GetComponent<AchievementPrefab>();
-		temp.closeButton.SetActive(true); 
-		temp.achievementName.text = achievement.AchievementName;
-		temp.description.text = achievement.Description;
-		temp.isUnlocked = achievement.IsUnlocked = true;
+		AchievementPrefab view = prefab.GetComponent<AchievementPrefab>();
+		view.closeButton.SetActive(true); 
+		view.achievementName.text = achievement.AchievementName;
+		view.description.text = achievement.Description;
+		view.isUnlocked = achievement.IsUnlocked = true;
 		SaveAchievements();
-		temp.StartInScene();
+		view.StartInScene();
 	}
 
 	public static bool UnlockAchievement(TypeOfAchievement type, string achievementName)

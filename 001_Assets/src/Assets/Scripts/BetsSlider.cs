@@ -3,7 +3,7 @@ using UnityEngine;
 public class BetsSlider : MonoBehaviour {
 
 	public TextMesh currentValue;
-	public int cv;
+	public int betValue;
 	public float zeroPercent;
 
 	private void Awake()
@@ -14,8 +14,8 @@ public class BetsSlider : MonoBehaviour {
 	private void OnTouchDrag()
 	{
 		float percent = Mathf.Clamp( (Camera.main.ScreenToWorldPoint(Input.mousePosition).x - zeroPercent) / 100, 0.0f, 1.0f);
-		cv = Mathf.RoundToInt(percent * Global.Currency);
-		currentValue.text = cv.ToString();
+		betValue = Mathf.RoundToInt(percent * Global.Currency);
+		currentValue.text = betValue.ToString();
 		transform.localPosition = new Vector3( (percent* 0.8f - 0.4f), transform.localPosition.y, transform.localPosition.z);
 	}
 }

@@ -213,11 +213,11 @@ public class GameControllerPenaltyMP : GameControllerPenalty {
 			ui.slider.SlideBack(0f);
 			cams.EnableMatchResultsCam();
 			
-			int matchGoals = matchInfo.playerGoals - matchInfo.opponentGoals;
-			if (matchGoals < 0) {
-				matchGoals = 0;
+			int goalDifference = matchInfo.playerGoals - matchInfo.opponentGoals;
+			if (goalDifference < 0) {
+				goalDifference = 0;
 			}
-			int totalGoals = matchGoals * 3 + matchInfo.playerSaves;
+			int championshipScore = goalDifference * 3 + matchInfo.playerSaves;
 		}
 		else {
 			Debug.Log("[GC] Not finishing after all");

@@ -24,9 +24,9 @@ public class SwipeInfo
 		
 		float vecX = System.BitConverter.ToSingle(bytes, 0);
 		float vecY = System.BitConverter.ToSingle(bytes, 4);
-		float newTimeLeft = System.BitConverter.ToSingle(bytes, 8);
+		float time = System.BitConverter.ToSingle(bytes, 8);
 		
-		return new SwipeInfo(vecX, vecY, newTimeLeft);
+		return new SwipeInfo(vecX, vecY, time);
 	}
 	
 	public string ToSendableString()

@@ -120,10 +120,10 @@ public class Initializator : MonoBehaviour
 		Transform b=Instantiate(booster);
 		b.name="Booster";
 		
-		SPBooster boo =b.GetComponent<SPBooster>();
-		boo.levelController=lc.transform;
+		SPBooster spBooster =b.GetComponent<SPBooster>();
+		spBooster.levelController=lc.transform;
 		
-		lc.booster=boo;
+		lc.booster=spBooster;
 		
 		shadowController.AddShadow(gameSceneScript.ball.transform, false);
 		shadowController.AddShadow(gameSceneScript.keeper.hips, true);
@@ -175,10 +175,10 @@ public class Initializator : MonoBehaviour
 		Transform b=Instantiate(booster);
 		b.name="Booster";
 		
-		SPBooster boo =b.GetComponent<SPBooster>();
-		boo.levelController=lc.transform;
+		SPBooster spBooster =b.GetComponent<SPBooster>();
+		spBooster.levelController=lc.transform;
 		
-		lc.booster=boo;
+		lc.booster=spBooster;
 		
 		shadowController.AddShadow(gameSceneScript.ball.transform, false);
 		shadowController.AddShadow(gameSceneScript.ballOpponent.transform, false);

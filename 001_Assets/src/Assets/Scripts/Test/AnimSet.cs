@@ -3,7 +3,7 @@ using UnityEngine;
 public class AnimSet : MonoBehaviour
 {
 
-	public float rawr;
+	public float animTime;
 
 	// Use this for initialization
 	void Awake ()
@@ -15,6 +15,6 @@ public class AnimSet : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		GetComponent<Animation>()["right_high_catch"].time = rawr;
+		GetComponent<Animation>()["right_high_catch"].time = animTime;
 	}
 }

@@ -10,7 +10,7 @@ public class MPTestScene : MonoBehaviour
 	mineTrans,
 	opponentTrans;
 	
-	bool rawr = true;
+	bool sendEveryFrame = true;
 	
 	void Awake ()
 	{
@@ -47,10 +47,10 @@ public class MPTestScene : MonoBehaviour
 	
 	void OnGUI()
 	{
-		if( rawr ) SendState();
+		if( sendEveryFrame ) SendState();
 		
 		if( GUI.Button( new Rect( 0, 0, 50, 50 ), "STOP" ) ) {
-			rawr = false;
+			sendEveryFrame = false;
 			CancelInvoke( "SendState" );
 		}
 		

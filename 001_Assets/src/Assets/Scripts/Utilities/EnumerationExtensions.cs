@@ -2,11 +2,11 @@ using System;
 
 public static class EnumerationExtensions
 {
-	public static bool Has<T>(this System.Enum type, T value)
+	public static bool Has<T>(this System.Enum enumeration, T value)
 	{
 		try
 		{
-			return (((int)(object)type & (int)(object)value) == (int)(object)value);
+			return (((int)(object)enumeration & (int)(object)value) == (int)(object)value);
 		}
 		catch
 		{
@@ -14,11 +14,11 @@ public static class EnumerationExtensions
 		}
 	}
 	
-	public static bool Is<T>(this System.Enum type, T value)
+	public static bool Is<T>(this System.Enum enumeration, T value)
 	{
 		try
 		{
-			return (int)(object)type == (int)(object)value;
+			return (int)(object)enumeration == (int)(object)value;
 		}
 		catch
 		{

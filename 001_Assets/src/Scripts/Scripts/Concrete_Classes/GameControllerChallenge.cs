@@ -191,8 +191,8 @@ public class GameControllerChallenge : GameControllerBase
                 else if (score >= levelController.currentGold)
                 {
                     ui.ShowTrophy(2);
-                    float back = levelController.currentGold / 15f;
-                    int coins = Mathf.FloorToInt(score / back);
+                    float pointsPerCoin = levelController.currentGold / 15f;
+                    int coins = Mathf.FloorToInt(score / pointsPerCoin);
                     
                     Global.Currency += coins;
                     ui.resultsPane.coinsAward.AwardPlayer(coins);
@@ -246,9 +246,9 @@ public class GameControllerChallenge : GameControllerBase
             if (shields == 0)
             {
                 AchievementsController.UnlockAchievement(TypeOfAchievement.Challenge, "That was easy");
-                float back = (levelController.BallsInLevel() - levelController.ShieldsInLevel() + 1) / 3f;
+                float trophyStep = (levelController.BallsInLevel() - levelController.ShieldsInLevel() + 1) / 3f;
                 int trophyscore = PlayerPrefs.GetInt("trophy" + Global.matchInfo.challengeNum, -1);
-                if (balls >= 0 && balls < Mathf.FloorToInt(back))
+                if (balls >= 0 && balls < Mathf.FloorToInt(trophyStep))
                 {
                     ui.ShowTrophy(0);
                     
@@ -257,7 +257,7 @@ public class GameControllerChallenge : GameControllerBase
                     if (trophyscore == -1)
                         PlayerPrefs.SetInt("trophy" + Global.matchInfo.challengeNum, 0);
                 }
-                else if (balls >= Mathf.FloorToInt(back) && balls < Mathf.FloorToInt(2f * back))
+                else if (balls >= Mathf.FloorToInt(trophyStep) && balls < Mathf.FloorToInt(2f * trophyStep))
                 {
                     ui.ShowTrophy(1);
                     
@@ -266,7 +266,7 @@ public class GameControllerChallenge : GameControllerBase
                     if (trophyscore < 1)
                         PlayerPrefs.SetInt("trophy" + Global.matchInfo.challengeNum, 1);
                 }
-                else if (balls >= Mathf.FloorToInt(2f * back))
+                else if (balls >= Mathf.FloorToInt(2f * trophyStep))
                 {
                     ui.ShowTrophy(2);
                     
@@ -474,9 +474,9 @@ public class GameControllerChallenge : GameControllerBase
 
     protected ShotInfo CreateShotInfo(float launchVectorX, float launchVectorY, float launchTime)
     {
-    	float products = Mathf.Sqrt(launchVectorX * launchVectorX + launchVectorY * launchVectorY);
+    	float magnitude = Mathf.Sqrt(launchVectorX * launchVectorX + launchVectorY * launchVectorY);
 		
-        float x = launchVectorX / products * 150f;
+        float x = launchVectorX / magnitude * 150f;
 		float y = 0.6f * Mathf.Clamp(launchVectorY - 70f, 0f, 170f);
 		float z = 300f;
         Vector3 direction = new Vector3(x, y, z);

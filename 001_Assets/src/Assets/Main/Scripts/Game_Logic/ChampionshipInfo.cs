@@ -257,9 +257,9 @@ public class ChampionshipInfo {
 				}
 				break;
 		}
-		int lastIndex = stringNations.Length;
-		if (lastIndex > 0 && stringNations[lastIndex - 1] == 'a') {
-			stringNations = stringNations.Substring(0, lastIndex - 1);
+		int length = stringNations.Length;
+		if (length > 0 && stringNations[length - 1] == 'a') {
+			stringNations = stringNations.Substring(0, length - 1);
 		}
 		PlayerPrefs.SetString("CurrentNations", stringNations);
 

@@ -72,12 +72,12 @@ public class ChallengePane : MMPane {
 
 	public void GoToPick(int pane)
     {
-        GameObject aux = challengeSwipe.challengeCards[pane].gameObject;
-        if (aux.name == "ShootingTargetsB")
+        GameObject card = challengeSwipe.challengeCards[pane].gameObject;
+        if (card.name == "ShootingTargetsB")
             control.selectedStadium = 2;
-        else if (aux.name == "ShootingTargetsT")
+        else if (card.name == "ShootingTargetsT")
             control.selectedStadium = 0;
-        else if (aux.name == "ShootingTargetsTB")
+        else if (card.name == "ShootingTargetsTB")
             control.selectedStadium = 1;
         
 

@@ -181,10 +181,10 @@ public class SPShield : MonoBehaviour
 
     }
 
-    void RemoveText(GameObject temp)
+    void RemoveText(GameObject pointsText)
     {
 
-        Destroy(temp);
+        Destroy(pointsText);
 
     }
 

@@ -6,12 +6,12 @@ public class SPTrash : MonoBehaviour {
     public GameObject down;
 
     private bool closed;
-    private float xPosUp, xPosDown;
+    private float xAngleUp, xAngleDown;
 
     void Awake()
     {
-        xPosUp = up.transform.localEulerAngles.x;
-        xPosDown = down.transform.localEulerAngles.x;
+        xAngleUp = up.transform.localEulerAngles.x;
+        xAngleDown = down.transform.localEulerAngles.x;
     }
 
     void OnCollisionEnter(Collision coll)
@@ -21,8 +21,8 @@ public class SPTrash : MonoBehaviour {
             if (coll.collider.name.Equals("Ball") || coll.collider.name.Equals("BallOpponent"))
             {
                 closed = true;
-                iTween.RotateTo(up, iTween.Hash("rotation", new Vector3(xPosUp - 90, 0, 0), "isLocal", true, "time", 0.5f, "easetype", iTween.EaseType.easeInCubic));
-                iTween.RotateTo(down, iTween.Hash("rotation", new Vector3(xPosDown + 30, 0, 0), "isLocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutBack));
+                iTween.RotateTo(up, iTween.Hash("rotation", new Vector3(xAngleUp - 90, 0, 0), "isLocal", true, "time", 0.5f, "easetype", iTween.EaseType.easeInCubic));
+                iTween.RotateTo(down, iTween.Hash("rotation", new Vector3(xAngleDown + 30, 0, 0), "isLocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutBack));
 
                 Invoke("Return", 1.5f);
             }
@@ -31,8 +31,8 @@ public class SPTrash : MonoBehaviour {
 
     void Return()
     {
-        iTween.RotateTo(up, iTween.Hash("rotation", new Vector3(xPosUp, 0, 0), "isLocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutSine));
-        iTween.RotateTo(down, iTween.Hash("rotation", new Vector3(xPosDown, 0, 0), "isLocal", true, "time", 2f, "easetype", iTween.EaseType.easeInOutBack, "oncompletetarget", this.gameObject, "oncomplete", "Check"));
+        iTween.RotateTo(up, iTween.Hash("rotation", new Vector3(xAngleUp, 0, 0), "isLocal", true, "time", 1f, "easetype", iTween.EaseType.easeInOutSine));
+        iTween.RotateTo(down, iTween.Hash("rotation", new Vector3(xAngleDown, 0, 0), "isLocal", true, "time", 2f, "easetype", iTween.EaseType.easeInOutBack, "oncompletetarget", this.gameObject, "oncomplete", "Check"));
     }
 
     void Check()

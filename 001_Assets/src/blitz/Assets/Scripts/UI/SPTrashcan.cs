@@ -43,7 +43,7 @@ public class SPTrashcan : MonoBehaviour
         }
     }
 
-    void ShowText(int amount, bool o)
+    void ShowText(int amount, bool opponent)
     {
         Transform pointsRef = Instantiate(points);
         if (amount > 0)
@@ -51,7 +51,7 @@ public class SPTrashcan : MonoBehaviour
         else
             pointsRef.GetComponent<TextMesh>().text = amount.ToString();
 
-        if (o)
+        if (opponent)
             pointsRef.GetComponent<Renderer>().material = opponentPointsMat;
         else
             pointsRef.GetComponent<Renderer>().material = pointsMat;
@@ -66,9 +66,9 @@ public class SPTrashcan : MonoBehaviour
                 "delay", 1f, "oncompletetarget", this.gameObject, "oncompleteparams", pointsRef.gameObject, "oncomplete", "RemoveText"));
     }
 
-    void RemoveText(GameObject temp)
+    void RemoveText(GameObject pointsText)
     {
         GetComponent<Collider>().enabled = true;
-        Destroy(temp);
+        Destroy(pointsText);
     }
 }

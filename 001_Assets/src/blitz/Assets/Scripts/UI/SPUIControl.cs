@@ -121,12 +121,12 @@ public class SPUIControl : MonoBehaviour
 
     }
 
-	public void Toggle(bool e)
+	public void Toggle(bool on)
     {
         powerIndicator.Hide();
-        matchStatus.gameObject.SetActive(e);
-		swipeCanvas.SetActive(e);
-		MPMatchStatus.SetActive(e);
+        matchStatus.gameObject.SetActive(on);
+		swipeCanvas.SetActive(on);
+		MPMatchStatus.SetActive(on);
 
     }
 

@@ -89,10 +89,10 @@ public class ChampGroupPane : MMPane {
 	{
 		ChampGroupTeam[] g=Global.championship.groupTeams;
 		
-		System.Collections.ArrayList csgt= new System.Collections.ArrayList(g);
-		csgt.Sort();
+		System.Collections.ArrayList sorted= new System.Collections.ArrayList(g);
+		sorted.Sort();
 		
-		g=csgt.ToArray(typeof(ChampGroupTeam)) as ChampGroupTeam[];
+		g=sorted.ToArray(typeof(ChampGroupTeam)) as ChampGroupTeam[];
 
 		for(int i=0;i<4;i++)
 			groupBars[i].FillInfo(g[i]);

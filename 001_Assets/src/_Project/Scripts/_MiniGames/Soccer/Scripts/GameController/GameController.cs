@@ -115,15 +115,15 @@ public class GameControllerPenalty : GameControllerBase {
 
 	protected ShotInfo CreateShotInfo(float launchVectorX, float launchVectorY, float launchTime) {
 		float magnitude = Mathf.Sqrt(launchVectorX * launchVectorX + launchVectorY * launchVectorY);
-		float shotStartPosX = launchVectorX / magnitude * 150.0f;
-		float shotStartPosY = 0.6f * Mathf.Clamp(launchVectorY - 70.0f, 0.0f, 170.0f);
-		float shotStartPosZ = 300.0f;
-		Vector3 shotStartPos = new Vector3(shotStartPosX, shotStartPosY, shotStartPosZ);
-		shotStartPos /= shotStartPos.magnitude;
-		shotStartPos *= ((2 - (launchTime / 2)) - 0.5f);
-		shotStartPos *= 220;
+		float x = launchVectorX / magnitude * 150.0f;
+		float y = 0.6f * Mathf.Clamp(launchVectorY - 70.0f, 0.0f, 170.0f);
+		float z = 300.0f;
+		Vector3 direction = new Vector3(x, y, z);
+		direction /= direction.magnitude;
+		direction *= ((2 - (launchTime / 2)) - 0.5f);
+		direction *= 220;
 		
-		return new ShotInfo(shotStartPos);
+		return new ShotInfo(direction);
 	}
 
 	public void LaunchBall(Vector2 launchVector, float launchTime) {

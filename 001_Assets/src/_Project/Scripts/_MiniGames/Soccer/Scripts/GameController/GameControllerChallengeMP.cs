@@ -290,18 +290,18 @@ public class GameControllerChallengeMP : GameControllerChallenge {
 				score = int.Parse(values[4]);
 				ui.SetScore(score);
 				
-				int time1 = int.Parse(values[5]);
-				int time2 = int.Parse(values[6]);
+				int minutes = int.Parse(values[5]);
+				int seconds = int.Parse(values[6]);
 				
-				if(time1 == 0) {
-					if(time2 < 10) {
+				if(minutes == 0) {
+					if(seconds < 10) {
 						if(iTween.Count(ui.timeControl.transform.parent.gameObject) == 0) {
 							iTween.ScaleFrom(ui.timeControl.transform.parent.gameObject, iTween.Hash("scale", (Vector3.one * 1.1f), "time", 0.9f, "easetype", iTween.EaseType.linear));
 						}
 					}
 				}
 				
-				ui.SetTimer(time1, time2);  // MPUI: Timer
+				ui.SetTimer(minutes, seconds);  // MPUI: Timer
 				
 				if(values[7][0] == '0') {
 					ball.Hide();
