@@ -410,8 +410,7 @@ namespace MIVEFEN.MoPubLib
 
         private void RewardedVideoShown(string adUnitId)
         {
-            string success = "true";
-            Logger.Log(LogTag, "Video ad finished with success status = " + success + ", adUnitId: " + adUnitId);
+            Logger.Log(LogTag, "Video ad finished with success status = true, adUnitId: " + adUnitId);
 
             if (RewardedVideoShownEvent != null)
             {
